@@ -24,8 +24,8 @@ public class CharacterPos : MonoBehaviour
         cloudSpawn.ReciveBoardSize(20);
         Zenbedor.UI.Manager.Instance.ShowPause(false, Misc.SceneNames.BoardScreen);
 
-        // Any state other than PlayerWinTheBoard, including a tie, is shown here as a rival win.
-        if (Zenbedor.UI.Manager.Instance.Winner == MiniGames.GameState.PlayerWinTheBoard)
+        // Any state other than PlayerWinTheGame, including a tie, is shown here as a rival win.
+        if (Zenbedor.UI.Manager.Instance.Winner == MiniGames.GameState.PlayerWinTheGame)
         {
             Misc.Audios.AudioEvents.WinnerPlayer?.Invoke();
             player.transform.position = winnerPos;

@@ -119,7 +119,7 @@ public class SemaphoreController : MonoBehaviour
         currentMaterialGreen[0] = semaphoreLow[1];
 
         semaphore[i].tag = "SinalFechado";
-        ((MiniGame1Manager)MiniGameManagerBase.Instance).CarCanRide(i);
+        ((MiniGame1Manager)MiniGameManagerBase.Instance).CarCanRide(i, true);
         rendererGreen.materials = currentMaterialGreen;
         rendererRed.materials = currentMaterialRed;
 

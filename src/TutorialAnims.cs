@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using DG.Tweening;
 using MiniGames;
-using MiniGames.Common;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;

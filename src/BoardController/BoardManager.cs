@@ -1,17 +1,10 @@
-using Zenbedor.Sound;
 using Zenbedor.UI;
-using BoardController.UI;
-using BoardController.UI.Screens;
+using UI.Screens;
 using CameraController;
 using DG.Tweening;
 using MiniGames;
 using MiniGames._0.UI;
-using MiniGames._1.Util;
-using MiniGames._2.Util;
-using MiniGames._3.Util;
-using MiniGames._4.Util;
 using Misc.Audios;
-using Scripts.Animations;
 using System.Collections;
 using System.Collections.Generic;
 using TMPro;
@@ -304,7 +297,7 @@ namespace BoardController
 
             // The target is given in screen pixels, so the banner's parent is expected to sit in a
             // screen-space canvas.
-            parentGameObj.transform.DOMove(new Vector3(Screen.width / 2, Screen.height / 2, 0), 1.5f).SetEase(Ease.Linear);
+            parentGameObj.transform.DOMove(new Vector3(UnityEngine.Screen.width / 2, UnityEngine.Screen.height / 2, 0), 1.5f).SetEase(Ease.Linear);
 
             yield return new WaitForSeconds(1f);
 

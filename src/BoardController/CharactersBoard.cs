@@ -1,6 +1,5 @@
 using Cinemachine;
 using PlayerAnimations;
-using Scripts.Animations;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;

@@ -1,11 +1,10 @@
 using Zenbedor.UI;
-using BoardController.UI.Popups;
-using BoardController.UI.Screens;
+using UI.Popups;
+using UI.Screens;
 using Cinemachine;
 using CameraController;
 using DG.Tweening;
 using MiniGames;
-using MiniGames._1.Util;
 using UI;
 using UnityEngine;
 using _Scripts.Singleton;

@@ -1,5 +1,3 @@
-using MiniGames._0.Utils;
-using Scripts.Miscs;
 using System.Collections.Generic;
 using UnityEngine;
 

@@ -1,7 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using _Scripts.Singleton;
-using miniGameOlho;
 using UnityEngine;
 
 namespace PlayerAnimations

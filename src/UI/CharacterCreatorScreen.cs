@@ -427,7 +427,7 @@ namespace UI
             var image = list[index].transform.GetChild(0).transform.GetComponent<Image>();
             image.color = new Color(image.color.r, image.color.g, image.color.b, 1f);
         }
-        public void SetButtonDeselect(List<Button> list, int index, bool deselectAll)
+        public void SetButtonDeselect(List<Button> list, int index, bool deselectAll = true)
         {
             if (deselectAll)
             {

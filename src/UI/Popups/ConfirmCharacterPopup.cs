@@ -1,6 +1,5 @@
 using Zenbedor.UI;
 using Misc.Audios;
-using Misc.Drawers;
 using Misc;
 using UI.Screens;
 using UnityEngine;

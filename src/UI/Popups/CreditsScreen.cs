@@ -1,6 +1,5 @@
 using Zenbedor.UI;
 using DG.Tweening;
-using Misc.Drawers;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -1,6 +1,5 @@
 using Zenbedor.UI;
 using Misc.Audios;
-using Misc.Drawers;
 using UI.Screens;
 using UnityEngine;
 using UnityEngine.UI;

@@ -1,9 +1,7 @@
     using System.Collections;
 using Zenbedor.UI;
-using Animations;
 using BoardController;
 using Misc.Audios;
-using Misc.Drawers;
 using UnityEngine;
 using UnityEngine.UI;
 using _Scripts.Singleton;
@@ -77,7 +75,7 @@ namespace UI.Popups
 
             }
             yield return new WaitForSeconds(2f);
-            SemaphoreController.Instance.SetCard(choosed);
+            BoardController.SemaphoreController.Instance.SetCard(choosed);
         }   
     
     }

@@ -52,7 +52,7 @@ namespace UI.Screens
             // Starting slot of whichever piece is moving this turn, so the card must be enabled
             // after the turn is set.
             index = BoardManager.Instance.PlayerTurn ? BoardManager.Instance.SlotIndex_Player : BoardManager.Instance.SlotIndex_IA;
-            choosed = SemaphoreController.Instance.Choosed;
+            choosed = BoardController.SemaphoreController.Instance.Choosed;
             SetCard();
         }
         void SetCard()

@@ -2,7 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.SceneManagement;
 using Misc;
-using View;
 namespace Zenbedor.UI
 {
 

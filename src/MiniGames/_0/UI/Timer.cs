@@ -5,7 +5,6 @@ using UnityEngine.UI;
 using _Scripts.Singleton;
 using Zenbedor.UI;
 using UI.Screens;
-using UI.Widgets;
 
 namespace MiniGames._0.UI
 {

@@ -1,0 +1,5 @@
+public enum Biome
+{
+    Yellow,
+    Blue
+}

@@ -1,0 +1,9 @@
+namespace BoardController
+{
+    public enum CardType
+    {
+        Red = 0,
+        Yellow = 1,
+        Green = 2
+    }
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace BoardController
+{
+    [System.Serializable]
+    public class ImagesAndTexts
+    {
+        public Sprite image;
+        public string texts;
+    }
+}

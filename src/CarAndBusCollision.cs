@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class CarAndBusCollision : MonoBehaviour
+{
+    public void Audio(float volume)
+    {
+        GetComponent<AudioSource>().volume = volume;
+    }
+}

@@ -1,0 +1,9 @@
+namespace MiniGames
+{
+    public enum GameState
+    {
+        PlayerWinTheGame,
+        IaWinTheGame,
+        Tie
+    }
+}

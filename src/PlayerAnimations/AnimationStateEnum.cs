@@ -1,0 +1,5 @@
+public enum AnimationStateEnum
+{
+    Idle,
+    Hello
+}

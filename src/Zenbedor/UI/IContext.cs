@@ -1,0 +1,4 @@
+namespace Zenbedor.UI
+{
+    public interface IContext { }
+}

@@ -1,0 +1,18 @@
+using Host;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Game.Tests
+{
+    /// <summary>A fresh game per test, with GAME_DATA_DIR in a new temporary folder.</summary>
+    public static class Play
+    {
+        public static GameHost Start(int seed = 1, string dataDir = null)
+        {
+            dataDir ??= System.IO.Directory.CreateTempSubdirectory("game-data").FullName;
+            System.Environment.SetEnvironmentVariable("GAME_DATA_DIR", dataDir);
+            return new GameHost(seed, echo: false);
+        }
+    }
+}
