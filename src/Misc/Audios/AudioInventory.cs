@@ -37,6 +37,34 @@ namespace Misc.Audios
         [Header("Music")]
         public AudioClip characterMusic;
 
+        protected override void Init()
+        {
+            // Game events are raised as AudioEvents.X?.Invoke(); each plays its clip here through
+            // AudioManager. Assigning rather than adding keeps one handler per event.
+            AudioEvents.ChangeTurn = () => AudioManager.Instance.PlaySound(changeTurn);
+            AudioEvents.CharacterMusic = () => AudioManager.Instance.PlayMusic(characterMusic);
+            AudioEvents.ConfirmSound = () => AudioManager.Instance.PlaySound(confirmAudio);
+            AudioEvents.Counter = () => AudioManager.Instance.PlaySound(counterAudio);
+            AudioEvents.Door = () => AudioManager.Instance.PlaySound(door);
+            AudioEvents.EnterNpc = () => AudioManager.Instance.PlaySound(enterNpc);
+            AudioEvents.EspecialSlot = () => AudioManager.Instance.PlaySound(especialSlot);
+            AudioEvents.HornSound = PlayAudioHornRandom;
+            AudioEvents.LooseSound = () => AudioManager.Instance.PlaySound(looseSound);
+            AudioEvents.MenuMusic = () => AudioManager.Instance.PlayMusic(musicMenu);
+            AudioEvents.PageFlip = () => AudioManager.Instance.PlaySound(pageFlipSound);
+            AudioEvents.PauseSound = () => AudioManager.Instance.PlaySound(pauseSound);
+            AudioEvents.Pop = () => AudioManager.Instance.PlaySound(pop);
+            AudioEvents.Portal = () => AudioManager.Instance.PlaySound(audioPortal);
+            AudioEvents.Right2Sound = () => AudioManager.Instance.PlaySound(right2Audio);
+            AudioEvents.RightSound = () => AudioManager.Instance.PlaySound(rightAudio);
+            AudioEvents.RollDice = () => AudioManager.Instance.PlaySound(rollDice);
+            AudioEvents.Step = PlayStepsRandom;
+            AudioEvents.WinnerIa = () => AudioManager.Instance.PlaySound(winnerIa);
+            AudioEvents.WinnerPlayer = () => AudioManager.Instance.PlaySound(winnerPlayer);
+            AudioEvents.WonSound = () => AudioManager.Instance.PlaySound(wonSound);
+            AudioEvents.WrongSound = () => AudioManager.Instance.PlaySound(wrongAudio);
+        }
+
         public void PlayAudioButtonsRandom()
         {
             // The integer Random.Range excludes the max, so every clip can be picked. An empty
