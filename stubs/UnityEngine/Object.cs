@@ -59,8 +59,7 @@ namespace UnityEngine
         public static T FindObjectOfType<T>() where T : Object => FindObjectsOfType<T>().FirstOrDefault();
         public static Object FindObjectOfType(Type type) => FindObjectsOfType<Object>().FirstOrDefault(type.IsInstanceOfType);
         public static T[] FindObjectsOfType<T>() where T : Object =>
-            EngineLoop.AllObjects().Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<T>())
-                .Where(c => c && (!(c is Behaviour b) || b.enabled)).ToArray();
+            EngineLoop.AllObjects().Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<T>()).ToArray();
     }
 
     public class GameObject : Object

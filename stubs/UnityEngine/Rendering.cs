@@ -9,7 +9,7 @@ namespace UnityEngine
         public float fieldOfView = 60f;
 
         public static Camera main =>
-            Object.FindObjectsOfType<Camera>().FirstOrDefault(c => c.CompareTag("MainCamera"));
+            Object.FindObjectsOfType<Camera>().FirstOrDefault(c => c.enabled && c.CompareTag("MainCamera"));
 
         private float FocalLength => Screen.height / 2f / Mathf.Tan(fieldOfView * Mathf.Deg2Rad / 2f);
 
