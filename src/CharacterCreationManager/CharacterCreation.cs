@@ -1073,6 +1073,9 @@ namespace CharacterCreationManager
             LastBoolwithGlasses = WithGlasses;
             LastIndexEyebrowns = SaveIndexEyebrown;
             LastIndexEyes = SaveIndexEyes;
+            LastBoolWithDress = WithDress;
+            LastBoolWithOverwalls = WithOveralls;
+            DisableAll(false);
             SkinToneSave(SaveIndexSkinTone);
             HairSave(SaveIndexHair);
             EyesSave(SaveIndexEyes);
@@ -1080,19 +1083,13 @@ namespace CharacterCreationManager
             ClothTopSave(SaveIndexClothTop);
             ClothBottomSave(SaveIndexClothBottom);
             FootSave(SaveIndexFoot);
-            // The dress and overalls flags are restored only after ClothTopSave and
-            // ClothBottomSave have already run. ClothBottomSave therefore reads the flags as they
-            // were before the discard.
-            LastBoolWithDress = WithDress;
-            LastBoolWithOverwalls = WithOveralls;
             FootColorSave(SaveIndexFootColor);
             ClothBottomColorSave(SaveIndexClothBottomColor);
             ClothTopColorSave(SaveIndexClothTopColor);
             HairColorSave(SaveIndexHairColor);
             CapeColorSave(SaveIndexCapeColor);
             GlassesColorSave(SaveIndexGlassesColor);
-            // This shows the saved accessories again. Accessories added since the last save are
-            // not hidden here.
+            // This shows the saved accessories again.
             if (LastBoolwithCape || LastBoolwithGlasses)
             {
                 AccessoriesSave(1);
