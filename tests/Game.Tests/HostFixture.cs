@@ -14,5 +14,12 @@ namespace Game.Tests
             System.Environment.SetEnvironmentVariable("GAME_DATA_DIR", dataDir);
             return new GameHost(seed, echo: false);
         }
+
+        /// <summary>Through the splash and the terms to the main menu (FirstScreen showing).</summary>
+        public static GameHost ToMenu(GameHost host)
+        {
+            foreach (var line in new[] { "wait 9", "click acceptButton", "click showCam", "wait 7" }) host.Run(line);
+            return host;
+        }
     }
 }
