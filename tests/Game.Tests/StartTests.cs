@@ -12,15 +12,7 @@ namespace Game.Tests
     /// <summary>The start: splash, terms, menu, settings, credits, quit and the sounds of game events.</summary>
     public class StartTests
     {
-        private static Host.GameHost Menu(string dataDir = null)
-        {
-            var host = Play.Start(dataDir: dataDir);
-            host.Run("wait 9");
-            host.Run("click acceptButton");
-            host.Run("click showCam");
-            host.Run("wait 7");
-            return host;
-        }
+        private static Host.GameHost Menu(string dataDir = null) => Play.ToMenu(Play.Start(dataDir: dataDir));
 
         [Fact]
         public void SplashAsksForTheTermsThenTheMenuShows()
