@@ -117,7 +117,7 @@ namespace UI.Screens
 
         /// <summary>
         /// Picks a random card index in [0, count) that was not drawn recently for this colour. The
-        /// history resets once it holds count-1 entries, so with 5 cards four distinct draws happen
+        /// history resets once it holds count entries, so with 5 cards five distinct draws happen
         /// before repeats become possible. count must be at least 1 or the options list stays empty
         /// and indexing throws.
         /// </summary>
@@ -138,7 +138,7 @@ namespace UI.Screens
             {
                 list = greenCardsRepeated;
             }
-            if (list.Count >= count - 1)
+            if (list.Count >= count)
             {
                 list.Clear();
             }
