@@ -36,14 +36,16 @@ namespace Host
             var canvas = UIObj("Canvas", persistent).transform;
             var popupBlocker = Image("popupBlocker", canvas, active: false);
             var pause = Add<PopUpButton>("PopUpButton", canvas, false);
-            pause.Set("pauseButton", Button("pauseButton", pause.transform, sprite: "pauseButton"))
-                 .Set("resumeButton", Button("resumeButton", pause.transform, sprite: "resumeButton"));
+            pause.Set("pauseButton", Button("pauseButton", pause.transform, sprite: "pauseButton"));
             var loadingObj = UIObj("loadingObj", canvas, false);
             var loadingSlider = UI<Slider>("loadingSlider", loadingObj.transform);
             var newPause = UIObj("newPause", canvas, false);
             Button("pauseButton", newPause.transform, () => pause.PauseGame(), sprite: "pauseButton");
             var pausePopup = UI<PausePopupGeral>("PausePopupGeral", canvas, false);
-            pausePopup.Set("resumeButton", Button("resumeButton", pausePopup.transform))
+            // The popup's resume button is PopUpButton's too, which puts the pause button back.
+            var resume = Button("resumeButton", pausePopup.transform);
+            pause.Set("resumeButton", resume);
+            pausePopup.Set("resumeButton", resume)
                       .Set("leaveButton", Button("leaveButton", pausePopup.transform))
                       .Set("animator", pausePopup.gameObject.AddComponent<Animator>())
                       .Set("animation", pausePopup.gameObject.AddComponent<Animation>());
