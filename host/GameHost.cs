@@ -140,7 +140,7 @@ namespace Host
                     case TMP_Dropdown d:
                         to.WriteLine($"  dropdown {d.name}: {d.value} of " + string.Join(" | ", d.options.Select(o => o.text)));
                         break;
-                    case TMP_Text tmp when tmp.enabled && !string.IsNullOrEmpty(tmp.text):
+                    case TMP_Text tmp when tmp.enabled && !string.IsNullOrEmpty(tmp.text) && !(tmp is TextMeshPro):
                         to.WriteLine($"  text {tmp.name}: {tmp.text}");
                         break;
                     case Text text when text.enabled && !string.IsNullOrEmpty(text.text):
@@ -157,7 +157,8 @@ namespace Host
             {
                 if (go.GetComponent<Collider>() == null && go.GetComponent<Renderer>() == null) continue;
                 if (filter != null && !go.name.Contains(filter)) continue;
-                Console.WriteLine($"{go.name} [{go.tag}] {go.transform.position}");
+                var label = go.GetComponentInChildren<TextMeshPro>();
+                Console.WriteLine($"{go.name} [{go.tag}] {go.transform.position}" + (label && label.text != "" ? $" \"{label.text}\"" : ""));
             }
         }
 
