@@ -14,15 +14,11 @@ namespace Game.Tests
 {
     public class BoardTests
     {
-        /// <summary>From the menu, what Play does (FirstScreen.OnOpenGameButtonClick), then the load.</summary>
+        /// <summary>A saved character, then Play on the menu and the load.</summary>
         private static GameHost ToBoard(int seed)
         {
-            var host = Play.Start(seed);
-            foreach (var line in new[] { "wait 9", "click acceptButton", "click showCam", "wait 7" }) host.Run(line);
-            Manager.Instance.EnableEvent(false);
-            SceneLoader.Instance.LoadAsync(SceneNames.BoardScreen, LoadSceneMode.Single);
-            Manager.Instance.SetBool();
-            IARandomValues.Instance.GenerateRandomValues();
+            var host = Play.WithCharacter(Play.ToMenu(Play.Start(seed)));
+            host.Run("click openGameButton");
             host.Run("wait 6");
             return host;
         }
@@ -109,7 +105,7 @@ namespace Game.Tests
         [Fact]
         public void TheSidesRollAndWalkInTurns()
         {
-            var host = ToFirstTurn(4);
+            var host = ToFirstTurn(5);
             var board = BoardManager.Instance.board;
             host.Run("click rollDiceButton");
             var rolled = host.Run("wait 2") + host.Run("screen");
@@ -131,7 +127,7 @@ namespace Game.Tests
         public void PauseResumesOrLeavesForTheMenu()
         {
             var host = ToFirstTurn(3);
-            host.Run("click pauseButton");
+            Assert.Contains("sound pauseSound", host.Run("click pauseButton"));
             Assert.Contains("PausePopupGeral", host.Run("screen"));
             host.Run("wait 1");
             Assert.Equal(0, Time.timeScale);

@@ -21,5 +21,15 @@ namespace Game.Tests
             foreach (var line in new[] { "wait 9", "click acceptButton", "click showCam", "wait 7" }) host.Run(line);
             return host;
         }
+
+        /// <summary>From the menu: makes a character in the creator and saves it, back on the menu.</summary>
+        public static GameHost WithCharacter(GameHost host)
+        {
+            host.Run("click openCharacterButton");
+            host.Run("wait 2");
+            for (int i = 0; i < 16 && !host.Run("screen").Contains("button save"); i++) host.Run("click next");
+            foreach (var line in new[] { "click save", "wait 1", "click confirmNameButton", "wait 1" }) host.Run(line);
+            return host;
+        }
     }
 }
