@@ -18,8 +18,7 @@ namespace Host
         {
             var banner = (GameObject)Get(boardManager, "Semaforo");
             banner.transform.localPosition = new Vector3(-1000, 540, 0);
-            Image("banner", banner.transform);
-            Text("title", banner.transform, "SEMÁFORO");
+            for (int i = 0; i < 8; i++) Image("SEMÁFORO"[i].ToString(), banner.transform).transform.localPosition = new Vector3(-280 + 80 * i, 0, 0);
             boardManager.Set("semaphoreController", Add<BoardController.SemaphoreController>("semaphoreController"));
 
             var colours = new[] { "Red", "Yellow", "Green" };

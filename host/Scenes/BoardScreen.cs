@@ -74,6 +74,7 @@ namespace Host
                    .Set("cenary", cenary).Set("boardCameras", boardCameras).Set("gamePanelCanvas", canvas.gameObject)
                    .Set("winnerText", Text("winnerText", canvas)).Set("dice", dice).Set("panelDice", panelDice)
                    .Set("cam", cam).Set("Semaforo", semaforo);
+            BoardCards(canvas, manager);
 
             // Last, so that every Start it relies on has run when it generates the slots.
             var board = Add<BoardController.Board>("BoardSlots");

@@ -24,7 +24,7 @@ namespace Game.Tests
         }
 
         /// <summary>Through the tutorial to the player's first roll.</summary>
-        private static GameHost ToFirstTurn(int seed)
+        internal static GameHost ToFirstTurn(int seed)
         {
             var host = ToBoard(seed);
             foreach (var line in new[] { "click nextButton1", "click nextButton2", "click startButton", "wait 11" }) host.Run(line);
@@ -32,7 +32,7 @@ namespace Game.Tests
         }
 
         /// <summary>Waits in half seconds until the screen shows text; returns that screen.</summary>
-        private static string WaitFor(GameHost host, string text)
+        internal static string WaitFor(GameHost host, string text)
         {
             for (int i = 0; i < 40; i++)
             {
@@ -230,7 +230,7 @@ namespace Game.Tests
             Assert.True(manager.PlayerTurn);
 
             manager.ShowBlockType(board, Find("SpecialSemaphoreSlot"));
-            host.Run("wait 2.6");
+            host.Run("wait 3.6");
             Assert.True(manager.IsInSemaphore && !manager.IsInMiniGame && manager.PlayerTurn);
 
             manager.IsInSemaphore = false;
