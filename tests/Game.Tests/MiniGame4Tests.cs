@@ -87,12 +87,16 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void TimedOutCardsCountWithoutAPointAndNoCardComesTwice()
+        public void TimedOutCardsCountOnceWithoutAPointAndNoCardComesTwice()
         {
             var host = ToFirstCard();
             var texts = new List<string> { Card(host) };
             Answer(host, true);
-            for (int i = 0; i < 4; i++)
+            // The second card is answered just as its clock runs out: it counts once.
+            texts.Add(Card(host));
+            Assert.Contains("sound audioFinal", host.Run("wait 9"));
+            Answer(host, false);
+            for (int i = 0; i < 3; i++)
             {
                 texts.Add(Card(host));
                 Assert.Contains("sound audioFinal", host.Run("wait 13"));

@@ -141,6 +141,7 @@ namespace MiniGames._0.UI
         public void StopTimer()
         {
             startCount = false;
+            StopAllCoroutines();
             StartCoroutine(ResetTime());
         }
 
