@@ -70,6 +70,7 @@ namespace Game.Tests
             host.Run("wait 1");
             Assert.Contains("PausePopupGeral", host.Run("screen"));
             host.Run("click resumeButton");
+            Assert.Contains("button pauseButton", host.Run("screen"));
 
             Assert.Contains("sound wrongAudio", Answer(host, false));
             Assert.Contains("text playerText: 1", host.Run("screen"));
