@@ -57,7 +57,7 @@ namespace Host
                 "Toque em CERTO se a atitude é segura, ou em ERRADO se não é.",
                 "Acerte as cinco cartas para vencer!",
             };
-            for (int i = 0; i < texts.Length; i++) Text("tutorialText", tutorial.transform.GetChild(i), texts[i]);
+            for (int i = 0; i < texts.Length; i++) Text("tutorialText", tutorial.transform.GetChild(i), texts[i]).transform.SetAsFirstSibling();
 
             ImagesAndTexts[] Cards(string pool, params string[] statements) =>
                 statements.Select((s, i) => new ImagesAndTexts { image = Sprite(pool + i), texts = s }).ToArray();
