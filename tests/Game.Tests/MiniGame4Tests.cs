@@ -16,18 +16,15 @@ namespace Game.Tests
     public class MiniGame4Tests
     {
         /// <summary>
-        /// Play's load of the board (from the menu, or for the rules straight from the start), onto
-        /// a minigame slot with the draw forced to minigame 4, then through its tutorial and
-        /// countdown until the first card can be answered.
+        /// Play with a saved character from the menu (or, for the rules, the board's load straight
+        /// from the start), onto a minigame slot with the draw forced to minigame 4, then through its
+        /// tutorial and countdown until the first card can be answered.
         /// </summary>
         private static GameHost ToFirstCard(bool fromMenu = false)
         {
             var host = Play.Start();
-            if (fromMenu) Play.ToMenu(host);
-            Manager.Instance.EnableEvent(false);
-            SceneLoader.Instance.LoadAsync(SceneNames.BoardScreen, LoadSceneMode.Single);
-            Manager.Instance.SetBool();
-            IARandomValues.Instance.GenerateRandomValues();
+            if (fromMenu) Play.WithCharacter(Play.ToMenu(host)).Run("click openGameButton");
+            else SceneLoader.Instance.LoadAsync(SceneNames.BoardScreen, LoadSceneMode.Single);
             host.Run("wait 6");
             foreach (var line in new[] { "click nextButton1", "click nextButton2", "click startButton", "wait 11", "click rollDiceButton", "wait 3" })
                 host.Run(line);
