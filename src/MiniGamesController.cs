@@ -75,7 +75,7 @@ public class MiniGamesController : MonoBehaviour
         set => minigameTurn = value;
     }
 
-    private int lastMinigame;
+    private int lastMinigame = -1;
 
     /// <summary>
     /// Picks one of the five mini-games, skipping those already played in the current cycle, then
