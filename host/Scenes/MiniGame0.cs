@@ -102,7 +102,7 @@ namespace Host
                 "Itens certos valem um ponto; itens errados tiram um ponto.",
                 "Quem tiver mais pontos quando o tempo acabar vence!",
             };
-            for (int i = 0; i < texts.Length; i++) Text("tutorialText", tutorial.transform.GetChild(i), texts[i]);
+            for (int i = 0; i < texts.Length; i++) Text("tutorialText", tutorial.transform.GetChild(i), texts[i]).transform.SetAsFirstSibling();
 
             manager.Set("player", player).Set("ia", ia).Set("_layerMask", ground).Set("cameraMain", camera)
                    .Set("playerAnimationsManager", player).Set("iaAnimationsManager", ia)
