@@ -63,6 +63,7 @@ namespace Host
                   .Set("finalHouse", Text("finalHouse", gameUI.transform));
             var turnsUi = TurnBanner(gameUI.transform);
             var panelDice = DicePanel(canvas);
+            BoardMiniGameParts(manager, canvas);
             BoardTutorial(canvas);
             // BoardManager.Start reads the semaphore banner's place; the banner itself comes with the
             // cards. What special slots open (the cards, the minigames) hangs on manager and canvas.
