@@ -33,8 +33,7 @@ namespace Host
             Box(final, true, new Vector3(1, 200, 1));
             var car = Obj("car", prefabs);
             Box(car);
-            var sine = car.AddComponent<Sine>().Set("axisToMove", Vector3.right);
-            sine.isCar = true;
+            car.AddComponent<Sine>().Set("axisToMove", Vector3.right).isCar = true;
             car.AddComponent<CarAndBus>().Set("meshRender", Renderer<MeshRenderer>(car, "carColors"))
                .Set("car", Obj("car", car.transform)).Set("bus", Obj("bus", car.transform));
             clouds.Set("cloud", cloud).Set("bird", bird).Set("final", final).Set("car", car)
