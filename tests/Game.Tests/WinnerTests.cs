@@ -19,12 +19,9 @@ namespace Game.Tests
         /// <summary>A character saved in the creator, Play, the tutorial: the player's first roll.</summary>
         private static GameHost ToFirstRoll()
         {
-            var host = Play.ToMenu(Play.Start(1));
-            host.Run("click openCharacterButton");
-            host.Run("wait 2");
-            for (int i = 0; i < 16 && !host.Run("screen").Contains("button save"); i++) host.Run("click next");
-            foreach (var line in new[] { "click save", "wait 1", "click confirmNameButton", "click openGameButton", "wait 6",
-                         "click nextButton1", "click nextButton2", "click startButton", "wait 11" }) host.Run(line);
+            var host = Play.WithCharacter(Play.ToMenu(Play.Start(1)));
+            foreach (var line in new[] { "click openGameButton", "wait 6", "click nextButton1", "click nextButton2", "click startButton", "wait 11" })
+                host.Run(line);
             return host;
         }
 
