@@ -32,8 +32,7 @@ namespace MiniGames._2
         }
         public void SetVisible(bool visible)
         {
-            // Inverted: visible true deactivates the streetVisible object.
-            streetVisible.SetActive(!visible);
+            streetVisible.SetActive(visible);
         }
 
         public void HighLightNumber(bool right)
