@@ -97,7 +97,7 @@ namespace Host
                 "Depois, toque na faixa segura da rua à sua frente para atravessar. Se errar, você fica tonto e escolhe de novo.",
                 "Quem atravessar todas as ruas primeiro vence!",
             };
-            for (int i = 0; i < texts.Length; i++) Text("tutorialText", tutorial.transform.GetChild(i), texts[i]);
+            for (int i = 0; i < texts.Length; i++) Text("tutorialText", tutorial.transform.GetChild(i), texts[i]).transform.SetAsFirstSibling();
 
             manager.Inputs = inputs;
             manager.camerasManager = cameras;
