@@ -38,7 +38,7 @@ namespace Game.Tests
 
             // A wrong crosswalk stuns the player where it stands and shows the right number.
             host.Run("tap " + Crosswalk(manager, 0, false));
-            var stars = ((GameObject)Build.Get(manager.playerAnimationsManager, "stars"));
+            var stars = (GameObject)Build.Get(manager.playerAnimationsManager, "stars");
             Assert.True(stars.activeSelf);
             host.Run("wait 1.1");
             Assert.Equal(new[] { Crosswalk(manager, 0, true) },
