@@ -1,4 +1,9 @@
+using System;
+using System.Collections.Generic;
 using System.Linq;
+using System.Text.RegularExpressions;
+using BoardController;
+using Cinemachine;
 using Host;
 using MiniGames;
 using MiniGames._2;
@@ -12,6 +17,65 @@ namespace Game.Tests
     /// <summary>Minigame 2, memory: the round through the board, then its rules.</summary>
     public class MiniGame2Tests
     {
+        /// <summary>
+        /// From the menu to the board and its first roll; the piece is placed on the first minigame
+        /// slot and the draw forced to this minigame, whose tutorial then shows.
+        /// </summary>
+        private static GameHost ToTutorial()
+        {
+            var host = Play.WithCharacter(Play.ToMenu(Play.Start()));
+            foreach (var line in new[] { "click openGameButton", "wait 6", "click nextButton1", "click nextButton2", "click startButton", "wait 11", "click rollDiceButton", "wait 3" })
+                host.Run(line);
+            var board = BoardManager.Instance;
+            board.SlotIndex_Player = board.board.FindIndex(slot => slot.CompareTag("SpecialMiniGameSlot"));
+            ((MiniGamesController)Build.Get(board, "miniGamesController")).Set("minigamesAlready", new List<int> { 0, 1, 3, 4 });
+            host.Run("click nextPartButton");
+            for (int i = 0; i < 40 && !host.Run("screen").Contains("TutorialMiniGame"); i++) host.Run("wait 0.5");
+            return host;
+        }
+
+        [Fact]
+        public void TheRoundShowsTheSafeCrosswalksThenTheFirstAcrossEveryStreetWins()
+        {
+            var host = ToTutorial();
+            int slot = BoardManager.Instance.SlotIndex_Player;
+            Assert.Contains("scenes: BoardScreen, SC_Minigame2Memory\n", host.Run("screen"));
+            host.Run("click startButton");
+
+            // The tour: one green crosswalk a street while the cameras pass, then the countdown.
+            var shown = host.Run("wait 3") + host.Run("objects streetVisible");
+            Assert.Equal("cameras1", CinemachineVirtualCamera.Live.name);
+            var slots = host.Run("objects street").Split('\n').Where(line => Regex.IsMatch(line, @"^street\d")).ToList();
+            var safe = shown.Split('\n', StringSplitOptions.RemoveEmptyEntries)
+                .Select(line => slots.Single(s => s.EndsWith(line.Substring(line.IndexOf('(')))).Split(' ')[0]).ToList();
+            Assert.Equal(Enumerable.Range(0, 5).Select(street => "street" + street), safe.Select(name => name.Split('_')[0]));
+            host.Run("wait 12");
+            Assert.Equal("cameras0", CinemachineVirtualCamera.Live.name);
+            host.Run("wait 5");
+            Assert.Equal("", host.Run("objects streetVisible"));
+
+            // Each safe pick crosses a street; the opponent picks alongside.
+            for (int street = 0; street < 5; street++)
+            {
+                host.Run("tap " + safe[street]);
+                host.Run("wait 5");
+                Assert.Contains($"text playerText: {street + 1}", host.Run("screen"));
+                Assert.Equal("cameras" + (street + 1), CinemachineVirtualCamera.Live.name);
+            }
+            var screen = host.Run("wait 6") + host.Run("screen");
+            Assert.Contains("EndGamePopup", screen);
+            Assert.Matches("text iaText: [1-4]\n", screen);
+            Assert.Contains("text winOrLoseText: Você Ganhou!", screen);
+            int houses = MiniGamesController.Instance.WalkValue;
+            Assert.Contains($"text housesToWalkText: AVANCE {houses} CASA", screen);
+
+            // Back on the board the winner's piece walks on and the turn passes.
+            host.Run("click backToBoard");
+            for (int i = 0; i < 40 && !screen.Contains("iaCurrentTurnText: Vez do oponente"); i++) screen = host.Run("wait 0.5") + host.Run("screen");
+            Assert.Contains("scenes: BoardScreen\n", screen);
+            Assert.Equal(slot + houses, BoardManager.Instance.SlotIndex_Player);
+        }
+
         /// <summary>The scene on its own, through the tutorial, the tour and the countdown to the first pick.</summary>
         private static (GameHost host, Minigame2Manager manager) Round(int chance = 20)
         {
