@@ -50,7 +50,7 @@ namespace Host
                 var slot = Add<StreetCrossSlot>($"street{k}_{i}", strip);
                 slot.transform.localPosition = new Vector3(4 * (i - 1), 0, 0);
                 Box(slot.gameObject, size: new Vector3(2, 0.2f, 6));
-                var visible = Obj("streetVisible", slot.transform, false);
+                var visible = Obj("streetVisible", slot.transform);
                 Renderer<MeshRenderer>(visible, "streetVisible");
                 slot.Set("streetVisible", visible);
                 Transform Point(string name, float x, float z) => Obj(name, slot.transform, new Vector3(x, 0, z)).transform;

@@ -42,17 +42,17 @@ namespace Game.Tests
             Assert.Contains("scenes: BoardScreen, SC_Minigame2Memory\n", host.Run("screen"));
             host.Run("click startButton");
 
-            // The tour: one green crosswalk a street while the cameras pass, then the countdown.
-            var shown = host.Run("wait 3") + host.Run("objects streetVisible");
+            // The tour: the safe crosswalk of each street drops its streetVisible cover while the
+            // cameras pass, then every crosswalk is covered again and the countdown runs.
+            var covered = host.Run("wait 3") + host.Run("objects streetVisible");
             Assert.Equal("cameras1", CinemachineVirtualCamera.Live.name);
             var slots = host.Run("objects street").Split('\n').Where(line => Regex.IsMatch(line, @"^street\d")).ToList();
-            var safe = shown.Split('\n', StringSplitOptions.RemoveEmptyEntries)
-                .Select(line => slots.Single(s => s.EndsWith(line.Substring(line.IndexOf('(')))).Split(' ')[0]).ToList();
+            var safe = slots.Where(s => !covered.Contains(s.Substring(s.IndexOf('(')) + "\n")).Select(s => s.Split(' ')[0]).ToList();
             Assert.Equal(Enumerable.Range(0, 5).Select(street => "street" + street), safe.Select(name => name.Split('_')[0]));
             host.Run("wait 12");
             Assert.Equal("cameras0", CinemachineVirtualCamera.Live.name);
             host.Run("wait 5");
-            Assert.Equal("", host.Run("objects streetVisible"));
+            Assert.Equal(slots.Count, host.Run("objects streetVisible").Split('\n', StringSplitOptions.RemoveEmptyEntries).Length);
 
             // Each safe pick crosses a street; the opponent picks alongside.
             for (int street = 0; street < 5; street++)

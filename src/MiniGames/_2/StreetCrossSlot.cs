@@ -32,7 +32,8 @@ namespace MiniGames._2
         }
         public void SetVisible(bool visible)
         {
-            streetVisible.SetActive(visible);
+            // Inverted: visible true deactivates the streetVisible object.
+            streetVisible.SetActive(!visible);
         }
 
         public void HighLightNumber(bool right)
