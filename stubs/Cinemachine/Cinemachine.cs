@@ -1,4 +1,4 @@
-// Stand-in for Cinemachine: a virtual camera is a Behaviour with a priority; the live one is the active camera of highest priority.
+// Stand-in for Cinemachine: a virtual camera is a Behaviour with a priority; the live one is the active camera of highest priority, the latest enabled among equals.
 using System.Linq;
 using UnityEngine;
 
@@ -9,8 +9,12 @@ namespace Cinemachine
         public int Priority = 10;
         public Transform Follow;
         public Transform LookAt;
+        private static int enables;
+        private int enabledAt;
+
+        private void OnEnable() => enabledAt = ++enables;
 
         public static CinemachineVirtualCamera Live =>
-            Object.FindObjectsOfType<CinemachineVirtualCamera>().OrderByDescending(c => c.Priority).FirstOrDefault();
+            Object.FindObjectsOfType<CinemachineVirtualCamera>().OrderByDescending(c => c.Priority).ThenByDescending(c => c.enabledAt).FirstOrDefault();
     }
 }
