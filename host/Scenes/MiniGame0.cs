@@ -71,17 +71,7 @@ namespace Host
             mouse.Set("mainCamera", camera).Set("_layerMask", ground).Set("click", click);
 
             var canvas = UIObj("Canvas").transform;
-            var timer = UI<Timer>("timer", canvas);
-            var initial = Clip("audioInitial");
-            var source = timer.gameObject.AddComponent<AudioSource>();
-            source.clip = initial;
-            source.loop = true;
-            var clock = UIObj("timer", timer.transform);
-            clock.AddComponent<Animation>();
-            clock.AddComponent<Animator>();
-            timer.Set("timerBGFill", Image("timerBGFill", clock.transform)).Set("timerPointer", Image("timerPointer", clock.transform))
-                 .Set("timer", clock).Set("audioFinal", Clip("audioFinal")).Set("audioInitial", initial)
-                 .Set("alert", UIObj("alert", timer.transform, false));
+            var timer = MiniGameTimer(canvas);
 
             GameObject Feedback(string name, string text)
             {

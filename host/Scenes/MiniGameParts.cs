@@ -62,5 +62,22 @@ namespace Host
                     manager.Set(field, part);
             return (tutorial, count, end);
         }
+
+        /// <summary>The minigame clock: Timer with its looping start sound, its dial (Animation, Animator) and alert.</summary>
+        public static Timer MiniGameTimer(Transform canvas)
+        {
+            var timer = UI<Timer>("timer", canvas);
+            var initial = Clip("audioInitial");
+            var source = timer.gameObject.AddComponent<AudioSource>();
+            source.clip = initial;
+            source.loop = true;
+            var clock = UIObj("timer", timer.transform);
+            clock.AddComponent<Animation>();
+            clock.AddComponent<Animator>();
+            timer.Set("timerBGFill", Image("timerBGFill", clock.transform)).Set("timerPointer", Image("timerPointer", clock.transform))
+                 .Set("timer", clock).Set("audioFinal", Clip("audioFinal")).Set("audioInitial", initial)
+                 .Set("alert", UIObj("alert", timer.transform, false));
+            return timer;
+        }
     }
 }

@@ -25,18 +25,7 @@ namespace Host
             card.gameObject.AddComponent<Animation>();
             var text = Text("text", card.transform);
 
-            var timer = UI<Timer>("timer", canvas);
-            var initial = Clip("audioInitial");
-            var source = timer.gameObject.AddComponent<AudioSource>();
-            source.clip = initial;
-            source.loop = true;
-            var clock = UIObj("timer", timer.transform);
-            clock.AddComponent<Animation>();
-            clock.AddComponent<Animator>();
-            timer.Set("minuteToEndMiniGame", 10f)
-                 .Set("timerBGFill", Image("timerBGFill", clock.transform)).Set("timerPointer", Image("timerPointer", clock.transform))
-                 .Set("timer", clock).Set("audioFinal", Clip("audioFinal")).Set("audioInitial", initial)
-                 .Set("alert", UIObj("alert", timer.transform, false));
+            var timer = MiniGameTimer(canvas).Set("minuteToEndMiniGame", 10f);
 
             // The feedback's first child shows a right answer, the second a wrong one.
             var feedback = UIObj("feedback", canvas);
