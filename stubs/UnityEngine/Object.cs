@@ -248,7 +248,7 @@ namespace UnityEngine
                 var top = stack.Peek();
                 bool moved;
                 try { moved = top.MoveNext(); }
-                catch (Exception e) { Debug.LogException(e); moved = false; stack.Clear(); }
+                catch (Exception e) { Debug.LogException(e); stack.Clear(); break; }
                 if (!moved)
                 {
                     stack.Pop();
