@@ -65,8 +65,8 @@ namespace MiniGames._3
         private float currenPlayerSpeed;
         
         /// <summary>
-        /// Static, so lives persist across loads of this round in the same session unless reset
-        /// elsewhere.
+        /// Static, so the life arrays below can be sized from them; Initialize gives the player
+        /// full lives again for each round.
         /// </summary>
         private static int playerlifes = 3;
         private static int iaLifes = 3;
@@ -169,6 +169,7 @@ namespace MiniGames._3
             inputs = GetComponent<InputManagerMinigame3>();
             currenPlayerSpeed = inputs.playerDestination.navMeshAgent.speed;
             uiManager = GetComponent<UIMinigame2>();
+            playerlifes = 3;
 
             // Filled here because the array starts with null entries.
             for (int i = 0; i < npcs.Length; i++)
