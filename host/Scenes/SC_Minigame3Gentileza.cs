@@ -80,7 +80,8 @@ namespace Host
                 .Set("clothes_Foot_Renderer", Renderers(foot))
                 .Set("accessoriesOldAndblind", Parts("accessoriesOldAndblind", 3, false));
             var slider = UI<Slider>("bar", npc.transform);
-            slider.maxValue = slider.value = 100;
+            slider.maxValue = 100;
+            slider.value = 100;
             slider.gameObject.AddComponent<CameraBillboard>();
             var bar = slider.gameObject.AddComponent<SatisfactionBar>().Set("slider", slider).Set("fill", Image("fill", slider.transform));
             npc.AddComponent<Npc>().Set("destination", destination).Set("character", character).Set("bar", bar)
@@ -115,7 +116,7 @@ namespace Host
                 "Use as setas para ir até uma fila e toque em atravessar para levar a primeira pessoa.",
                 "Se alguém perder a paciência você perde uma vida. Atravesse 8 pessoas para vencer!",
             };
-            for (int i = 0; i < texts.Length; i++) Text("tutorialText", tutorial.transform.GetChild(i), texts[i]);
+            for (int i = 0; i < texts.Length; i++) Text("tutorialText", tutorial.transform.GetChild(i), texts[i]).transform.SetAsFirstSibling();
 
             manager.itensUi = itens;
             manager.positionsSpawn = lanes.Select(z => Point("positionsSpawn", null, -20, z)).ToArray();
