@@ -64,7 +64,7 @@ namespace Host
             npc.AddComponent<NavMeshAgent>().speed = 3;
             npc.AddComponent<Animator>();
             npc.AddComponent<Animation>();
-            var animations = npc.AddComponent<AnimatorManagerBase>().Set("stars", Obj("stars", npc.transform, false));
+            var animations = npc.AddComponent<AnimatorManagerBase>();
             var destination = npc.AddComponent<NpcDestination>().Set("_animationManager", animations);
             List<GameObject> Parts(string field, int count, bool active = true) => Enumerable.Range(0, count)
                 .Select(i => Renderer<SkinnedMeshRenderer>(Obj(field + i, npc.transform, active), field + i).gameObject).ToList();
