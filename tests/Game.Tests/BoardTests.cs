@@ -14,23 +14,6 @@ namespace Game.Tests
 {
     public class BoardTests
     {
-        /// <summary>A saved character, then Play on the menu and the load.</summary>
-        private static GameHost ToBoard(int seed)
-        {
-            var host = Play.WithCharacter(Play.ToMenu(Play.Start(seed)));
-            host.Run("click openGameButton");
-            host.Run("wait 6");
-            return host;
-        }
-
-        /// <summary>Through the tutorial to the player's first roll.</summary>
-        internal static GameHost ToFirstTurn(int seed)
-        {
-            var host = ToBoard(seed);
-            foreach (var line in new[] { "click nextButton1", "click nextButton2", "click startButton", "wait 11" }) host.Run(line);
-            return host;
-        }
-
         /// <summary>Waits in half seconds until the screen shows text; returns that screen.</summary>
         internal static string WaitFor(GameHost host, string text)
         {
@@ -55,7 +38,7 @@ namespace Game.Tests
         [Fact]
         public void PlayLoadsTheBoardWithItsTutorialAndTheOpponentDrawnAtPlay()
         {
-            var screen = ToBoard(3).Run("screen");
+            var screen = Play.ToBoard(3).Run("screen");
             Assert.Contains("scenes: BoardScreen\n", screen);
             Assert.True(Manager.Instance);
             Assert.Contains("TutorialMiniGame", screen);
@@ -73,7 +56,7 @@ namespace Game.Tests
         [Fact]
         public void TheGeneratedBoardShowsNumberedSlotsPortalsOnSpecialSlotsAndTheSchoolPastTheEnd()
         {
-            var host = ToBoard(3);
+            var host = Play.ToBoard(3);
             var slots = host.Run("objects Slots").Trim().Split('\n');
             Assert.StartsWith("emptyFirstSlots", slots[0]);
             Assert.StartsWith("emptyLastSlots", slots[^1]);
@@ -90,7 +73,7 @@ namespace Game.Tests
         [Fact]
         public void AfterTheTutorialTheCameraFliesOverTheCharactersGreetAndThePlayerRolls()
         {
-            var host = ToBoard(3);
+            var host = Play.ToBoard(3);
             foreach (var line in new[] { "click nextButton1", "click nextButton2", "click startButton", "wait 5.6" }) host.Run(line);
             Assert.InRange(Vector3.Distance(new Vector3(0, 2.5f, -3.22f), Camera.main.transform.position), 0, 0.01f);
             host.Run("wait 0.1");
@@ -105,7 +88,7 @@ namespace Game.Tests
         [Fact]
         public void TheSidesRollAndWalkInTurns()
         {
-            var host = ToFirstTurn(5);
+            var host = Play.ToFirstTurn(5);
             var board = BoardManager.Instance.board;
             host.Run("click rollDiceButton");
             var rolled = host.Run("wait 2") + host.Run("screen");
@@ -126,7 +109,7 @@ namespace Game.Tests
         [Fact]
         public void PauseResumesOrLeavesForTheMenu()
         {
-            var host = ToFirstTurn(3);
+            var host = Play.ToFirstTurn(3);
             Assert.Contains("sound pauseSound", host.Run("click pauseButton"));
             Assert.Contains("PausePopupGeral", host.Run("screen"));
             host.Run("wait 1");

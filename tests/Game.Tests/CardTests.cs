@@ -23,7 +23,7 @@ namespace Game.Tests
         /// <summary>The side whose turn it is rolls, and is put on a semaphore slot (the opponent after the player's move to an empty slot).</summary>
         private static GameHost Land(int seed, bool opponent = false)
         {
-            var host = ToFirstTurn(seed);
+            var host = Play.ToFirstTurn(seed);
             host.Run("click rollDiceButton");
             WaitFor(host, "button nextPartButton");
             if (opponent)
@@ -128,7 +128,7 @@ namespace Game.Tests
         [Fact]
         public void AYellowAnswerMovesThePlayerByItAndTheOpponentTheOtherWay()
         {
-            var host = ToFirstTurn(3);
+            var host = Play.ToFirstTurn(3);
             var cards = Manager.Instance.GetEntity<CardsScreen>();
             var questions = (List<Question>)Build.Get(cards, "questions");
             var text = (TextMeshProUGUI)Build.Get(cards, "txtMainText");
@@ -156,7 +156,7 @@ namespace Game.Tests
         [Fact]
         public void ACardComesAgainOnlyOnceAllCardsOfItsColourWereDrawn()
         {
-            ToFirstTurn(3);
+            Play.ToFirstTurn(3);
             var cards = Manager.Instance.GetEntity<CardsScreen>();
             var text = (TextMeshProUGUI)Build.Get(cards, "txtMainText");
             Board.SlotIndex_Player = SemaphoreSlot;

@@ -23,12 +23,10 @@ namespace Game.Tests
         /// </summary>
         private static GameHost ToTutorial()
         {
-            var host = Play.WithCharacter(Play.ToMenu(Play.Start()));
-            foreach (var line in new[] { "click openGameButton", "wait 6", "click nextButton1", "click nextButton2", "click startButton", "wait 11", "click rollDiceButton", "wait 3" })
-                host.Run(line);
-            var board = BoardManager.Instance;
-            board.SlotIndex_Player = board.board.FindIndex(slot => slot.CompareTag("SpecialMiniGameSlot"));
-            ((MiniGamesController)Build.Get(board, "miniGamesController")).Set("minigamesAlready", new List<int> { 0, 1, 3, 4 });
+            var host = Play.ToFirstTurn(1);
+            host.Run("click rollDiceButton");
+            host.Run("wait 3");
+            Play.OntoMiniGameSlot(2);
             host.Run("click nextPartButton");
             for (int i = 0; i < 40 && !host.Run("screen").Contains("TutorialMiniGame"); i++) host.Run("wait 0.5");
             return host;

@@ -35,16 +35,16 @@ namespace Game.Tests
             host.Run(fromSlot ? "wait 6" : "wait 0.1");
             var board = BoardManager.Instance;
             var controller = (MiniGamesController)Build.Get(board, "miniGamesController");
-            controller.Set("minigamesAlready", new List<int> { 0, 1, 2, 4 });
             if (fromSlot)
             {
                 foreach (var line in new[] { "click nextButton1", "click nextButton2", "click startButton", "wait 11", "click rollDiceButton", "wait 3" })
                     host.Run(line);
-                board.SlotIndex_Player = board.board.FindIndex(g => g.CompareTag("SpecialMiniGameSlot"));
+                Play.OntoMiniGameSlot(3);
                 host.Run("click nextPartButton");
             }
             else
             {
+                controller.Set("minigamesAlready", new List<int> { 0, 1, 2, 4 });
                 controller.gameObject.SetActive(true);
                 controller.RandomizeMiniGame();
             }

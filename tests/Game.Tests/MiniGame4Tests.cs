@@ -27,9 +27,7 @@ namespace Game.Tests
             host.Run("wait 6");
             foreach (var line in new[] { "click nextButton1", "click nextButton2", "click startButton", "wait 11", "click rollDiceButton", "wait 3" })
                 host.Run(line);
-            var board = BoardManager.Instance;
-            board.SlotIndex_Player = board.board.FindIndex(g => g.CompareTag("SpecialMiniGameSlot"));
-            ((MiniGamesController)Build.Get(board, "miniGamesController")).Set("minigamesAlready", new List<int> { 0, 1, 2, 3 });
+            Play.OntoMiniGameSlot(4);
             foreach (var line in new[] { "click nextPartButton", "wait 12", "click nextButton1", "click nextButton2", "click startButton", "wait 4.5" })
                 host.Run(line);
             return host;

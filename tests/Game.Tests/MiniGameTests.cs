@@ -23,12 +23,10 @@ namespace Game.Tests
         /// </summary>
         private static (GameHost host, string output) ToMiniGameSlot(int seed = 1)
         {
-            var host = Play.WithCharacter(Play.ToMenu(Play.Start(seed)));
-            foreach (var line in new[] { "click openGameButton", "wait 6", "click nextButton1", "click nextButton2", "click startButton", "wait 11", "click rollDiceButton", "wait 3" })
-                host.Run(line);
-            var board = BoardManager.Instance;
-            board.SlotIndex_Player = board.board.FindIndex(slot => slot.CompareTag("SpecialMiniGameSlot"));
-            ((MiniGamesController)Build.Get(board, "miniGamesController")).Set("minigamesAlready", new List<int> { 1, 2, 3, 4 });
+            var host = Play.ToFirstTurn(seed);
+            host.Run("click rollDiceButton");
+            host.Run("wait 3");
+            Play.OntoMiniGameSlot(0);
             return (host, host.Run("click nextPartButton") + host.Run("wait 3.5"));
         }
 

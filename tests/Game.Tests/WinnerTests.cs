@@ -16,15 +16,6 @@ namespace Game.Tests
     {
         private static bool Wins(Animator pose) => new[] { "Vitoria1", "Vitoria2", "Vitoria3" }.Any(pose.GetBool);
 
-        /// <summary>A character saved in the creator, Play, the tutorial: the player's first roll.</summary>
-        private static GameHost ToFirstRoll()
-        {
-            var host = Play.WithCharacter(Play.ToMenu(Play.Start(1)));
-            foreach (var line in new[] { "click openGameButton", "wait 6", "click nextButton1", "click nextButton2", "click startButton", "wait 11" })
-                host.Run(line);
-            return host;
-        }
-
         /// <summary>The player placed one roll from the end (index and piece), then the roll and the walk.</summary>
         private static string RollFromTheLastButOne(GameHost host)
         {
@@ -48,7 +39,7 @@ namespace Game.Tests
         [Fact]
         public void ThePlayerReachingTheSchoolOpensTheDoorsAndTakesTheWinnersPlace()
         {
-            var host = ToFirstRoll();
+            var host = Play.ToFirstTurn(1);
             var doors = (Animator)Build.Get(Object.FindObjectOfType<SchoolDoors>(), "doorR");
             Assert.Contains("sound door", RollFromTheLastButOne(host));
             Assert.True(doors.HasTriggered("Open"));
@@ -67,7 +58,7 @@ namespace Game.Tests
         [Fact]
         public void AfterTheCamerasTheButtonLeadsBackToTheMenuAndANewGame()
         {
-            var host = ToFirstRoll();
+            var host = Play.ToFirstTurn(1);
             RollFromTheLastButOne(host);
             host.Run("wait 16");
             Assert.True(GameObject.Find("camera4"));
