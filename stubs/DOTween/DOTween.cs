@@ -89,11 +89,6 @@ namespace DG.Tweening
                 if (!t.Advance(Time.deltaTime)) running.Remove(t);
         }
 
-        public static void KillAll()
-        {
-            running.Clear();
-        }
-
         internal static void Reset()
         {
             running.Clear();

@@ -5,10 +5,6 @@ namespace UnityEngine.AI
     {
         public float speed = 3.5f;
         public float acceleration = 8f;
-        public float angularSpeed = 120f;
-        public float stoppingDistance;
-        public bool isStopped;
-        public bool updateRotation = true;
         private Vector3 destinationValue;
         public bool hasPath { get; private set; }
 
@@ -19,7 +15,6 @@ namespace UnityEngine.AI
         }
 
         public float remainingDistance => hasPath ? Vector3.Distance(Flat(transform.position), Flat(destinationValue)) : 0f;
-        public Vector3 velocity => hasPath && !isStopped ? (Flat(destinationValue) - Flat(transform.position)).normalized * speed : Vector3.zero;
 
         private static Vector3 Flat(Vector3 v) => new Vector3(v.x, 0f, v.z);
 
@@ -32,23 +27,16 @@ namespace UnityEngine.AI
 
         public void ResetPath() => hasPath = false;
 
-        public bool Warp(Vector3 position)
-        {
-            transform.position = position;
-            hasPath = false;
-            return true;
-        }
-
         private void Update()
         {
-            if (!hasPath || isStopped) return;
+            if (!hasPath) return;
             var pos = transform.position;
             var target = new Vector3(destinationValue.x, pos.y, destinationValue.z);
             var step = speed * Time.deltaTime;
             var next = Vector3.MoveTowards(pos, target, step);
-            if (updateRotation && (target - pos).sqrMagnitude > 1e-6f) transform.rotation = Quaternion.LookRotation(target - pos);
+            if ((target - pos).sqrMagnitude > 1e-6f) transform.rotation = Quaternion.LookRotation(target - pos);
             transform.position = next;
-            if (Vector3.Distance(next, target) <= Mathf.Max(stoppingDistance, 0.01f)) hasPath = false;
+            if (Vector3.Distance(next, target) <= 0.01f) hasPath = false;
         }
     }
 }

@@ -29,22 +29,17 @@ namespace UnityEngine
         public void SetFloat(string name, float value) => parameters[name] = value;
         public void SetFloat(int id, float value) => SetFloat(Key(id), value);
         public float GetFloat(string name) => parameters.TryGetValue(name, out var v) && v is float f ? f : 0f;
-        public void SetInteger(string name, int value) => parameters[name] = value;
         public void SetTrigger(string name) => parameters[name] = true;
         public void SetTrigger(int id) => SetTrigger(Key(id));
-        public void ResetTrigger(string name) => parameters.Remove(name);
-        public void Play(string stateName) => parameters["state:" + stateName] = true;
         public bool HasTriggered(string name) => parameters.TryGetValue(name, out var v) && v is bool b && b;
     }
 
     public class Animation : Behaviour
     {
         public AnimationClip clip;
-        private readonly Dictionary<string, AnimationClip> clips = new Dictionary<string, AnimationClip>();
         public bool isPlaying { get; private set; }
         public string Playing { get; private set; }
 
-        public void AddClip(AnimationClip c, string newName) { clips[newName] = c; }
         public bool Play() { if (clip == null) return false; Playing = clip.name; isPlaying = true; return true; }
         public bool Play(string animation) { Playing = animation; isPlaying = true; return true; }
         public void Stop() { isPlaying = false; }

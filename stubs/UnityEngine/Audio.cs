@@ -15,9 +15,6 @@ namespace UnityEngine
         public float volume = 1f;
         public float pitch = 1f;
         public bool loop;
-        public bool mute;
-        public bool playOnAwake;
-        public Audio.AudioMixerGroup outputAudioMixerGroup;
         public bool isPlaying { get; private set; }
 
         public void Play()
@@ -26,7 +23,6 @@ namespace UnityEngine
             if (clip != null) Console.WriteLine("sound " + clip.name);
         }
         public void Stop() => isPlaying = false;
-        public void Pause() => isPlaying = false;
         public void PlayOneShot(AudioClip c) { if (c != null) Console.WriteLine("sound " + c.name); }
         public void PlayOneShot(AudioClip c, float volumeScale) => PlayOneShot(c);
     }
@@ -34,8 +30,6 @@ namespace UnityEngine
 
 namespace UnityEngine.Audio
 {
-    public class AudioMixerGroup : Object { }
-
     public class AudioMixer : Object
     {
         private readonly Dictionary<string, float> values = new Dictionary<string, float>();

@@ -11,10 +11,6 @@ namespace UnityEngine
     [AttributeUsage(AttributeTargets.Field)] public class SerializeField : Attribute { }
     [AttributeUsage(AttributeTargets.Field)] public class HideInInspector : Attribute { }
     [AttributeUsage(AttributeTargets.Field, AllowMultiple = true)] public class HeaderAttribute : Attribute { public HeaderAttribute(string header) { } }
-    [AttributeUsage(AttributeTargets.Field)] public class RangeAttribute : Attribute { public RangeAttribute(float min, float max) { } }
-    [AttributeUsage(AttributeTargets.Field)] public class TooltipAttribute : Attribute { public TooltipAttribute(string tooltip) { } }
-    [AttributeUsage(AttributeTargets.Field)] public class SpaceAttribute : Attribute { public SpaceAttribute(float height = 8) { } }
-    [AttributeUsage(AttributeTargets.Class)] public class RequireComponent : Attribute { public RequireComponent(Type type) { } }
 
     public class Object
     {
@@ -138,10 +134,6 @@ namespace UnityEngine
 
         public static GameObject Find(string name) =>
             EngineLoop.AllObjects().FirstOrDefault(g => g.name == name && g.activeInHierarchy);
-        public static GameObject FindWithTag(string tag) =>
-            EngineLoop.AllObjects().FirstOrDefault(g => g.tagValue == tag && g.activeInHierarchy);
-        public static GameObject[] FindGameObjectsWithTag(string tag) =>
-            EngineLoop.AllObjects().Where(g => g.tagValue == tag && g.activeInHierarchy).ToArray();
     }
 
     public class Component : Object
@@ -173,7 +165,6 @@ namespace UnityEngine
                 EngineLoop.EnabledChanged(this, value);
             }
         }
-        public bool isActiveAndEnabled => enabledValue && gameObjectValue.activeInHierarchy;
     }
 
     public class MonoBehaviour : Behaviour
@@ -202,7 +193,6 @@ namespace UnityEngine
             foreach (var c in coroutines) c.finished = true;
             coroutines.Clear();
         }
-        public static void print(object message) => Debug.Log(message);
     }
 
     public class YieldInstruction { }

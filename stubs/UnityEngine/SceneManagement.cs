@@ -9,7 +9,6 @@ namespace UnityEngine
     {
         public bool isDone { get; internal set; }
         public float progress { get; internal set; }
-        public bool allowSceneActivation { get; set; } = true;
     }
 }
 
@@ -21,7 +20,6 @@ namespace UnityEngine.SceneManagement
     {
         internal int handle;
         public string name { get; internal set; }
-        public bool isLoaded { get { int h = handle; return SceneManager.loaded.Any(s => s.handle == h); } }
         public bool IsValid() => handle != 0;
         public GameObject[] GetRootGameObjects()
         {
@@ -48,9 +46,7 @@ namespace UnityEngine.SceneManagement
         /// <summary>The host's part: the code that builds the named scene's objects.</summary>
         public static void Register(string sceneName, Action builder) => builders[sceneName] = builder;
 
-        public static int sceneCount => loaded.Count;
         public static Scene GetActiveScene() => active;
-        public static Scene GetSceneAt(int index) => loaded[index];
         public static IReadOnlyList<Scene> LoadedScenes => loaded;
 
         public static void LoadScene(string sceneName, LoadSceneMode mode = LoadSceneMode.Single) => LoadNow(sceneName, mode);

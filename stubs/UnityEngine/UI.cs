@@ -49,7 +49,6 @@ namespace UnityEngine.UI
     public class Graphic : MonoBehaviour
     {
         public Color color = Color.white;
-        public bool raycastTarget = true;
         public RectTransform rectTransform => transform as RectTransform;
     }
 
@@ -103,7 +102,6 @@ namespace UnityEngine.UI
     public class ScrollRect : MonoBehaviour
     {
         public float verticalNormalizedPosition = 1f;
-        public float horizontalNormalizedPosition;
     }
 
     public class Canvas : Behaviour { }
