@@ -1065,10 +1065,15 @@ namespace CharacterCreationManager
         {
             discardChanges = true;
             countToCallAnotherScript = 1;
+            LastIndexSkinTone = SaveIndexSkinTone;
             LastIndexHair = SaveIndexHair;
+            LastIndexHairColor = SaveIndexHairColor;
             LastIndexClothTop = SaveIndexClothTop;
             LastIndexClothBottom = SaveIndexClothBottom;
             LastIndexFoot = SaveIndexFoot;
+            LastIndexClothTopColor = SaveIndexClothTopColor;
+            LastIndexClothBottomColor = SaveIndexClothBottomColor;
+            LastIndexFootColor = SaveIndexFootColor;
             LastBoolwithCape = WithCape;
             LastBoolwithGlasses = WithGlasses;
             LastIndexEyebrowns = SaveIndexEyebrown;

@@ -88,7 +88,7 @@ namespace Game.Tests
         [Fact]
         public void TheSidesRollAndWalkInTurns()
         {
-            var host = Play.ToFirstTurn(5);
+            var host = Play.ToFirstTurn(1);
             var board = BoardManager.Instance.board;
             host.Run("click rollDiceButton");
             var rolled = host.Run("wait 2") + host.Run("screen");
@@ -120,6 +120,11 @@ namespace Game.Tests
             Assert.Contains("button pauseButton", screen);
             Assert.Equal(1, Time.timeScale);
             host.Run("wait 0.5");
+            // A resume at once after the pause leaves time running.
+            host.Run("click pauseButton");
+            host.Run("click resumeButton");
+            host.Run("wait 2");
+            Assert.Equal(1, Time.timeScale);
             host.Run("click pauseButton");
             host.Run("wait 1");
             host.Run("click leaveButton");

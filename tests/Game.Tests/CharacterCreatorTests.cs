@@ -103,6 +103,8 @@ namespace Game.Tests
         {
             var host = OpenCreator(Play.Start());
             var saved = Parts(host);
+            int skin = CharacterCreation.Instance.SaveIndexSkinTone;
+            host.Run($"click skinTonesButton{(skin + 1) % 5}");
             host.Run("click next");
             host.Run("click hairButtons5");
             NextUntil(host, "clothTopButtons0");
@@ -119,6 +121,10 @@ namespace Game.Tests
             host.Run("click confirmBackButton");
             Assert.StartsWith("scenes: InitialScreen\nFirstScreen\n", host.Run("screen"));
             Assert.Equal(saved, Parts(host));
+
+            // A save after the discard keeps the saved skin tone, not the discarded one.
+            Play.WithCharacter(host);
+            Assert.Equal(skin, SaveSystem.LoadCharacter().IndexSkinTone);
         }
 
         [Fact]
@@ -132,12 +138,28 @@ namespace Game.Tests
             host.Run("click back");
             Assert.StartsWith("scenes: InitialScreen\nFirstScreen\n", host.Run("screen"));
 
+            // After the cancelled Play, a save from the Character button goes back to the menu.
+            Play.WithCharacter(host);
+            Assert.StartsWith("scenes: InitialScreen\nFirstScreen\n", host.Run("wait 6") + host.Run("screen"));
+        }
+
+        [Fact]
+        public void CreateFromTheWarningSavesThenPlaysAgainstADrawnOpponent()
+        {
+            var host = Play.ToMenu(Play.Start());
             host.Run("click openGameButton");
             host.Run("click create");
             host.Run("wait 2");
-            screen = host.Run("screen");
+            var screen = host.Run("screen");
             Assert.DoesNotContain("WarningCharacter", screen);
             Assert.Contains("button skinTonesButton0", screen);
+
+            NextUntil(host, "save");
+            foreach (var line in new[] { "click save", "wait 1", "click confirmNameButton", "wait 6" }) host.Run(line);
+            Assert.StartsWith("scenes: BoardScreen\n", host.Run("screen"));
+            var look = IARandomValues.Instance;
+            Assert.NotEqual(new[] { 0, 0, 0, 0 }, new[] { look.ClothTop, look.ClothBottom, look.Foot, look.Accessories });
+            Assert.True(BoardController.BoardManager.Instance.IA.transform.Find("foot" + look.Foot).gameObject.activeSelf);
         }
 
         [Fact]

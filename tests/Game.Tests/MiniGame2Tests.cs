@@ -23,7 +23,7 @@ namespace Game.Tests
         /// </summary>
         private static GameHost ToTutorial()
         {
-            var host = Play.ToFirstTurn(1);
+            var host = Play.ToFirstTurn(4);
             host.Run("click rollDiceButton");
             host.Run("wait 3");
             Play.OntoMiniGameSlot(2);
@@ -93,7 +93,7 @@ namespace Game.Tests
         [Fact]
         public void EachStreetHasOneSafeCrosswalkAndOnlyTheCurrentStreetTakesAPick()
         {
-            var (host, manager) = Round();
+            var (host, manager) = Round(chance: 100);
             Assert.All(manager.stripControllers, s => Assert.Single(s.streets, x => x.street.IsValid));
             var start = host.Run("objects player");
             Assert.DoesNotContain("StreetVisible", host.Run("tap " + Crosswalk(manager, 1, true)));
@@ -107,8 +107,9 @@ namespace Game.Tests
                 manager.stripControllers[0].streets.Where(s => s.street.allNumbers[1].gameObject.activeSelf).Select(s => s.street.name));
             Assert.Equal(start, host.Run("objects player"));
 
-            host.Run("wait 5");
-            Assert.False(stars.activeSelf);
+            // The safe pick made during the stun crosses that street.
+            host.Run("wait 0.4");
+            Assert.True(stars.activeSelf);
             host.Run("tap " + Crosswalk(manager, 0, true));
             host.Run("wait 5");
             Assert.Contains("text playerText: 1", host.Run("screen"));

@@ -150,7 +150,6 @@ namespace MiniGames._2
         {
             yield return new WaitForSeconds(4);
             BackTonto(false);
-            Inputs.BackPos(false);
         }
 
         void BackTonto(bool player)
@@ -170,7 +169,6 @@ namespace MiniGames._2
             stripControllers[PlayerStripIndex].HightLightRightNumber();
             yield return new WaitForSeconds(2);
             BackTonto(true);
-            Inputs.BackPos(true);
         }
         public override void Initialize()
         {

@@ -54,6 +54,7 @@ namespace UI.Popups
             {
                 Manager.Instance.SetBool();
                 SceneLoader.Instance.LoadAsync(SceneNames.BoardScreen, LoadSceneMode.Single);
+                IARandomValues.Instance.GenerateRandomValues();
                 return;
             }
             AudioEvents.MenuMusic?.Invoke();

@@ -87,6 +87,7 @@ namespace UI.Screens
             }
             InitialScreenCamera.Instance.ToCharacterScreen();
             AudioEvents.CharacterMusic?.Invoke();
+            CameToFirstscreen = false;
             ShowEntity<CharacterScreen>();
             CharacterCreatorScreen.Instance.StartCreation();
         }

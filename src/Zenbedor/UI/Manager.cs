@@ -60,6 +60,7 @@ namespace Zenbedor.UI
         
         [SerializeField] private GameObject eventListner;
         private const float WaitAnimPopup = .31f;
+        private Coroutine waitAnimationBoucePopUpRoutine;
         #endregion
 
         #region BoolSetGame
@@ -409,12 +410,13 @@ namespace Zenbedor.UI
             Misc.Audios.AudioEvents.PauseSound?.Invoke();
             // Time scale stops only after the popup animation delay, so the animation can play
             // before the game freezes.
-            StartCoroutine(WaitAnimationBoucePopUp());
+            waitAnimationBoucePopUpRoutine = StartCoroutine(WaitAnimationBoucePopUp());
         }
         public void ResumeGame()
         {
             // Time scale resumes at once, but Paused stays true through the delay so input stays
             // blocked while the popup closes.
+            if (waitAnimationBoucePopUpRoutine != null) StopCoroutine(waitAnimationBoucePopUpRoutine);
             Time.timeScale = 1;
             Misc.Audios.AudioEvents.ConfirmSound?.Invoke();
             StartCoroutine(BackToGame());
