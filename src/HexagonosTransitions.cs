@@ -12,9 +12,7 @@ public class HexagonosTransitions : MonoBehaviour
         foreach (Image hex in hexag)
         {
             hex.transform.localScale = new Vector3(0, 0, 0);
-            // The int Range excludes its upper bound, so with Length - 1 the last color is never
-            // picked.
-            int colorRandom = Random.Range(0, TransitionsManager.Instance.colors.Length - 1);
+            int colorRandom = Random.Range(0, TransitionsManager.Instance.colors.Length);
             hex.transform.GetChild(0).GetComponent<Image>().color = TransitionsManager.Instance.colors[colorRandom];
         }
         // Scale is zeroed first so every shape grows in from nothing.
@@ -58,7 +56,7 @@ public class HexagonosTransitions : MonoBehaviour
         foreach (Image hex in hexag)
         {
             hex.transform.localScale = new Vector3(0, 0, 0);
-            int colorRandom = Random.Range(0, TransitionsManager.Instance.colors.Length - 1);
+            int colorRandom = Random.Range(0, TransitionsManager.Instance.colors.Length);
             hex.transform.GetChild(0).GetComponent<Image>().color = TransitionsManager.Instance.colors[colorRandom];
         }
         StartCoroutine(FadeLinesCourotine(load));

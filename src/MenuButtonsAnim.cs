@@ -42,6 +42,8 @@ public class MenuButtonsAnim : MonoBehaviour
 
     private void OnEnable()
     {
+        foreach (var t in buttons)
+            t.button.localPosition = new Vector3(t.pos.x - 1000, t.pos.y, t.pos.z);
         StartCoroutine(Couroutine());
     }
 

@@ -26,7 +26,7 @@ public class QuadTransitions : MonoBehaviour
     {
         // Colors cycle from a random start, wrapping to 0 after the last entry, so neighbouring
         // quads get consecutive colors.
-        firstColor = UnityEngine.Random.Range(0, TransitionsManager.Instance.colors.Length - 1);
+        firstColor = UnityEngine.Random.Range(0, TransitionsManager.Instance.colors.Length);
         int i = 0;
         foreach (Image quad in quads)
         {

@@ -13,7 +13,7 @@ public class StarTransitions : MonoBehaviour
         foreach(Image star in stars)
         {
             star.transform.localScale = new Vector3(0,0,0);
-            int colorRandom = Random.Range(0, TransitionsManager.Instance.colors.Length-1);
+            int colorRandom = Random.Range(0, TransitionsManager.Instance.colors.Length);
             star.transform.GetChild(0).GetComponent<Image>().color = TransitionsManager.Instance.colors[colorRandom];
         }
         StartCoroutine(ScaleCourotine(load));
@@ -54,7 +54,7 @@ public class StarTransitions : MonoBehaviour
         foreach (Image star in stars)
         {
             star.transform.localScale = new Vector3(0, 0, 0);
-            int colorRandom = Random.Range(0, TransitionsManager.Instance.colors.Length - 1);
+            int colorRandom = Random.Range(0, TransitionsManager.Instance.colors.Length);
             star.transform.GetChild(0).GetComponent<Image>().color = TransitionsManager.Instance.colors[colorRandom];
         }
         // The background is made transparent first, so it fades in again after the stars.

@@ -43,7 +43,7 @@ public class TrianglesTransition : MonoBehaviour
         foreach (var i in triangles)
         {
             i.transform.localScale = new Vector3(0f, 0f, 0f);
-            randomlyaux = UnityEngine.Random.Range(0, TransitionsManager.Instance.colors.Length - 1);
+            randomlyaux = UnityEngine.Random.Range(0, TransitionsManager.Instance.colors.Length);
             i.transform.GetChild(0).GetComponent<Image>().color = TransitionsManager.Instance.colors[randomlyaux];
             // The -126 line splits triangles into an upper and a lower group. The integer
             // Random.Range excludes its max, so (0, 3) picks 0, 1 or 2.
@@ -115,7 +115,7 @@ public class TrianglesTransition : MonoBehaviour
             // Fade has no move tween, so the position must be put back here.
             i.transform.GetComponent<RectTransform>().transform.localPosition = initialAndLastpos[aux]; //we have to set the locals again when we're using the fade because the system doesn't have as local to go
             aux++;
-            randomlyaux = UnityEngine.Random.Range(0, TransitionsManager.Instance.colors.Length - 1);
+            randomlyaux = UnityEngine.Random.Range(0, TransitionsManager.Instance.colors.Length);
             i.transform.GetChild(0).GetComponent<Image>().color = TransitionsManager.Instance.colors[randomlyaux];
         }
         

@@ -8,7 +8,7 @@ namespace _Scripts.Character
     {
         [SerializeField] private CharacterCreationManager.BaseDestination destination;
         [SerializeField] private int point;
-        private int auxPoint;
+        private int auxPoint = -1;
 
         #region Get Destination
 
@@ -50,7 +50,7 @@ namespace _Scripts.Character
             }
 
             // Frees the point held before, then claims the new one so no other character picks it.
-            InitialScreenCamera.Instance.hasPoint[auxPoint] = false;
+            if (auxPoint >= 0) InitialScreenCamera.Instance.hasPoint[auxPoint] = false;
             auxPoint = point;
             destination.Move(InitialScreenCamera.Instance.pointsToWalk[point].position);
             InitialScreenCamera.Instance.hasPoint[point] = true;
