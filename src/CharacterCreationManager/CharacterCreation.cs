@@ -361,7 +361,8 @@ namespace CharacterCreationManager
 
                 SaveIndexFoot = LastIndexFoot = Random.Range(0, foot.Count);
 
-                // A random character always starts with no cape, glasses, dress or overalls.
+                // A random character always starts with no cape or glasses. Dress and overalls are
+                // cleared here and set again by the top chosen below.
                 WithCape = LastBoolwithCape = false;
                 WithGlasses = LastBoolwithGlasses = false;
                 WithDress = LastBoolWithDress = false;
@@ -381,8 +382,12 @@ namespace CharacterCreationManager
                 HairSelection(SaveIndexHair);
                 EyesSelection(SaveIndexEyes);
                 EyebrownSelection(SaveIndexEyebrown);
-                ClothTopSelection(SaveIndexClothTop);
+                // The bottom goes on first, so a dress or overalls top hides it instead of being
+                // swapped back to top 0 by it.
                 ClothBottomSelection(SaveIndexClothBottom);
+                ClothTopSelection(SaveIndexClothTop);
+                WithDress = LastBoolWithDress;
+                WithOveralls = LastBoolWithOverwalls;
                 FootSelection(SaveIndexFoot);
                 // Index 0 clears all accessories and resets countAccessoriesActive to 0.
                 AccessoriesSelection(0);
@@ -1076,6 +1081,7 @@ namespace CharacterCreationManager
             LastIndexFootColor = SaveIndexFootColor;
             LastBoolwithCape = WithCape;
             LastBoolwithGlasses = WithGlasses;
+            countAccessoriesActive = ((WithCape)? 1 : 0) + ((WithGlasses)? 1 : 0);
             LastIndexEyebrowns = SaveIndexEyebrown;
             LastIndexEyes = SaveIndexEyes;
             LastBoolWithDress = WithDress;

@@ -157,14 +157,14 @@ namespace CharacterCreationManager
 
         public void Create()
         {
-            // Order matters: ClothBottomSelection runs after ClothTopSelection. A dress or
-            // overalls top chosen here is swapped back to top 0 when the bottom is applied.
+            // Order matters: ClothBottomSelection runs before ClothTopSelection, so a dress or
+            // overalls top hides the bottom instead of being swapped back to top 0 by it.
             SkinToneSelection(iaRandomValues.SkinTone);
             HairSelection(iaRandomValues.Hair);
             EyesSelection(iaRandomValues.Eyes);
             EyebrownSelection(iaRandomValues.Eyebrown);
-            ClothTopSelection(iaRandomValues.ClothTop);
             ClothBottomSelection(iaRandomValues.ClothBottom);
+            ClothTopSelection(iaRandomValues.ClothTop);
             FootSelection(iaRandomValues.Foot);
             AccessoriesSelection(iaRandomValues.Accessories);
 
@@ -181,8 +181,8 @@ namespace CharacterCreationManager
             HairSelection(Random.Range(0, hair.Count));
             EyesSelection(Random.Range(0, eyes.Count));
             EyebrownSelection(Random.Range(0, eyeBrowns.Count));
-            ClothTopSelection(Random.Range(0, clothTop.Count));
             ClothBottomSelection(Random.Range(0, clothBottom.Count));
+            ClothTopSelection(Random.Range(0, clothTop.Count));
             FootSelection(Random.Range(0, foot.Count));
             AccessoriesSelection(Random.Range(0, accessories.Count));
             #endregion

@@ -51,6 +51,9 @@ namespace Game.Tests
             Assert.True(ia.Find("foot" + look.Foot).gameObject.activeSelf);
             Assert.True(ia.Find("accessories" + look.Accessories).gameObject.activeSelf);
             Assert.Equal(look.Hair != 0, ia.Find("hair" + look.Hair).gameObject.activeSelf);
+            // Seed 3 draws the overalls (top 3): they stay on and hide the bottom.
+            Assert.True(ia.Find("clothTop" + look.ClothTop).gameObject.activeSelf);
+            Assert.Equal(look.ClothTop < 3, ia.Find("clothBottom" + look.ClothBottom).gameObject.activeSelf);
         }
 
         [Fact]

@@ -101,16 +101,20 @@ namespace Game.Tests
         [Fact]
         public void DiscardRestoresTheSavedLook()
         {
-            var host = OpenCreator(Play.Start());
+            // Seed 7 draws the dress for the first character: it shows without a bottom.
+            var host = OpenCreator(Play.Start(7));
             var saved = Parts(host);
+            Assert.Contains("clothTop4 foot", saved);
             int skin = CharacterCreation.Instance.SaveIndexSkinTone;
             host.Run($"click skinTonesButton{(skin + 1) % 5}");
             host.Run("click next");
             host.Run("click hairButtons5");
             NextUntil(host, "clothTopButtons0");
-            host.Run("click clothTopButtons4");
+            host.Run("click clothTopButtons1");
+            NextUntil(host, "accessoriesButtons0");
+            host.Run("click accessoriesButtons1");
             Assert.NotEqual(saved, Parts(host));
-            Click(host, "back", 4);
+            Click(host, "back", 7);
 
             host.Run("click backInicialScreenButton");
             host.Run("click confirmContinueButon");
@@ -122,8 +126,15 @@ namespace Game.Tests
             Assert.StartsWith("scenes: InitialScreen\nFirstScreen\n", host.Run("screen"));
             Assert.Equal(saved, Parts(host));
 
+            // The discarded cape is not counted: taking glasses off again offers save, not next.
+            host.Run("click openCharacterButton");
+            host.Run("wait 2");
+            NextUntil(host, "accessoriesButtons0");
+            Click(host, "accessoriesButtons2", 2);
+            Assert.DoesNotContain("button next", host.Run("screen"));
+
             // A save after the discard keeps the saved skin tone, not the discarded one.
-            Play.WithCharacter(host);
+            foreach (var line in new[] { "click save", "wait 1", "click confirmNameButton" }) host.Run(line);
             Assert.Equal(skin, SaveSystem.LoadCharacter().IndexSkinTone);
         }
 
