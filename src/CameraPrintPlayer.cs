@@ -22,7 +22,7 @@ public class CameraPrintPlayer : MonoBehaviour
 
     public void Print()
     {
-        Capture();
+        Destroy(Capture());
     }
 
     /// <summary>

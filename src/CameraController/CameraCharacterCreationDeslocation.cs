@@ -35,7 +35,7 @@ namespace CameraController
 
 
         /// <summary>
-        /// Both cameras go off with this object. Start turns the body camera back on.
+        /// Both cameras go off with this object. OnEnable turns the body camera back on.
         /// </summary>
         private void OnDisable()
         {
@@ -43,7 +43,7 @@ namespace CameraController
             camFace.SetActive(false);
         }
 
-        private void Start()
+        private void OnEnable()
         {
             camBody.SetActive(true);
             camFace.SetActive(false);
