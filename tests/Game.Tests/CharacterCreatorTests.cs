@@ -79,7 +79,9 @@ namespace Game.Tests
         public void SavedCharacterIsLoadedOnTheNextStart()
         {
             var dir = Directory.CreateTempSubdirectory("game-data").FullName;
-            var host = OpenCreator(Play.Start(1, dir));
+            // Seed 7 draws the dress for the first character: it shows without a bottom.
+            var host = OpenCreator(Play.Start(7, dir));
+            Assert.Contains("clothTop4 foot", Parts(host));
             host.Run("click next");
             host.Run("click hairButtons5");
             NextUntil(host, "save");
@@ -101,16 +103,14 @@ namespace Game.Tests
         [Fact]
         public void DiscardRestoresTheSavedLook()
         {
-            // Seed 7 draws the dress for the first character: it shows without a bottom.
-            var host = OpenCreator(Play.Start(7));
+            var host = OpenCreator(Play.Start());
             var saved = Parts(host);
-            Assert.Contains("clothTop4 foot", saved);
             int skin = CharacterCreation.Instance.SaveIndexSkinTone;
             host.Run($"click skinTonesButton{(skin + 1) % 5}");
             host.Run("click next");
             host.Run("click hairButtons5");
             NextUntil(host, "clothTopButtons0");
-            host.Run("click clothTopButtons1");
+            host.Run("click clothTopButtons4");
             NextUntil(host, "accessoriesButtons0");
             host.Run("click accessoriesButtons1");
             Assert.NotEqual(saved, Parts(host));
