@@ -109,6 +109,8 @@ namespace Game.Tests
             }
             Assert.Contains("text winOrLoseText: Você Perdeu!", output);
             Assert.Contains("text signalsText: Algumas pessoas ficaram impacientes!", output);
+            // The opponent played alongside.
+            Assert.Matches("text iaText: [1-7]\n", output);
             Assert.True(arrivals.Count >= 3);
             for (int i = 1; i < arrivals.Count; i++) Assert.InRange(arrivals[i] - arrivals[i - 1], 7.5f, 11.5f);
 
@@ -146,7 +148,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void EightAcrossWinsAndEachRoundTheThirdLostLifeLoses()
+        public void EightAcrossWinsForEitherSideAndEachRoundTheThirdLostLifeLoses()
         {
             var host = ToRound();
             for (int i = 0; i < 7; i++) Manager3.PontosPlayer++;
@@ -160,12 +162,19 @@ namespace Game.Tests
             Assert.Contains("text signalsText: Quase lá! Você atravessou poucas pessoas!", screen);
 
             host = ToRound();
+            // The opponent's lost lives leave the player's as they are, and the next round still loads.
+            for (int i = 0; i < 4; i++) Manager3.IaLifes--;
             Assert.Equal(3, LivesShown());
             Manager3.Lifes--;
             Manager3.Lifes--;
             Assert.DoesNotContain("EndGamePopup", host.Run("wait 1") + host.Run("screen"));
             Manager3.Lifes--;
             Assert.Contains("text winOrLoseText: Você Perdeu!", host.Run("wait 1") + host.Run("screen"));
+
+            host = ToRound();
+            Manager3.PontosIa = 8;
+            Assert.Contains("text winOrLoseText: Você Perdeu!", host.Run("wait 1") + host.Run("screen"));
+            Assert.Equal(GameState.IaWinTheGame, Manager3.CurrentGameState);
         }
     }
 }

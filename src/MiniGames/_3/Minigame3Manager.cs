@@ -104,7 +104,8 @@ namespace MiniGames._3
                 pontosIa = value;
 
                 uiManager.SetTexts(pontosPlayer,pontosIa);
-            
+                // Reaching AmountOfPeople ends the round as an AI win.
+                CheckPoints();
             }
         }
 
@@ -122,21 +123,26 @@ namespace MiniGames._3
             get => iaLifes;
             set
             {
+                // Never below 0: the life arrays are sized from it when the next round is made.
+                if (value < 0)
+                {
+                    value = 0;
+                }
                 iaLifes = value;
                 CheckGameOver();
             }
         }
 
         /// <summary>
-        /// Sized from the starting lives; the life shown at the new count is hidden, so Lifes must
-        /// stay between 0 and its length minus one.
+        /// Sized from the starting lives; the life shown at the new count is hidden, none at the
+        /// full count, so Lifes must stay between 0 and its length.
         /// </summary>
         [SerializeField] private GameObject[] playerLifesObj = new GameObject[playerlifes];
         [SerializeField] private GameObject[] iaLifesObj = new GameObject[iaLifes];
 
         /// <summary>
-        /// Runs on every life change and hides the icon at the player's current count; only the
-        /// player running out ends the round.
+        /// Runs on every life change and hides the icon at the player's current count, none while
+        /// the player has all lives (an AI life change); only the player running out ends the round.
         /// </summary>
         private void CheckGameOver()
         {
@@ -144,7 +150,7 @@ namespace MiniGames._3
             if (GameEnded)
             { return; }
 
-            if (playerLifesObj.Length==0)
+            if (playerLifesObj.Length==0 || playerlifes >= playerLifesObj.Length)
             {
                 return;
             }
@@ -161,6 +167,11 @@ namespace MiniGames._3
             if (pontosPlayer >= AmountOfPeople)
             {
                 CurrentGameState = GameState.PlayerWinTheGame;
+                EndGame();
+            }
+            else if (pontosIa >= AmountOfPeople)
+            {
+                CurrentGameState = GameState.IaWinTheGame;
                 EndGame();
             }
         }
@@ -191,6 +202,7 @@ namespace MiniGames._3
             inputs.CanClick = true;
 
             EnterNpc();
+            StartCoroutine(PlayIa());
         }
 
         private IEnumerator EnterNpcRoutine()
