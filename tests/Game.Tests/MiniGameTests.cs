@@ -143,6 +143,16 @@ namespace Game.Tests
             Assert.Equal(slot - MiniGamesController.Instance.WalkValue, BoardManager.Instance.SlotIndex_Player);
         }
 
+        [Fact]
+        public void LeavingAMiniGamePlayedWithoutTheBoardGoesToTheMenu()
+        {
+            var host = Play.Start();
+            SceneManager.LoadScene(nameof(SceneNames.MiniGame0));
+            foreach (var line in new[] { "wait 0.1", "click nextButton1", "click nextButton2", "wait 0.5", "click startButton", "wait 6",
+                "click pauseButton", "wait 1", "click leaveButton", "wait 1", "click leaveButton" }) host.Run(line);
+            WaitFor(host, "scenes: InitialScreen\n");
+        }
+
         /// <summary>Only the board scene, without the menu and the transition: for the rules.</summary>
         private static BoardManager BoardOnly()
         {

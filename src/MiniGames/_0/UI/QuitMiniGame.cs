@@ -26,9 +26,9 @@ namespace MiniGames._0.UI
 
         void LeaveGame()
         {
-             // Outside a minigame, leaving goes to the initial screen. Inside one, it returns to
-             // the board.
-             if(!BoardController.BoardManager.Instance.IsInMiniGame)
+             // Outside a minigame, or in one played without the board, leaving goes to the initial
+             // screen. Inside one, it returns to the board.
+             if(!BoardController.BoardManager.Instance || !BoardController.BoardManager.Instance.IsInMiniGame)
                 {
                     SceneLoader.Instance.LoadAsync(Misc.SceneNames.InitialScreen, UnityEngine.SceneManagement.LoadSceneMode.Single);
                     return;
