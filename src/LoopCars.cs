@@ -83,9 +83,8 @@ public class LoopCars : MonoBehaviour
             carAndBus.SetCarColor();
             if (carAndBus.SetBusOrCarEnable())
             {
-                // On loop a bus multiplies the current speed by 0.75, so consecutive buses keep
-                // slowing down. Only a car resets the speed to 22.
-                speed *= .75f;
+                // On loop a bus runs at 75% of the base speed, a car at the base speed of 22.
+                speed = initialSpeed * .75f;
             }
             else
             {
@@ -101,7 +100,7 @@ public class LoopCars : MonoBehaviour
 
     /// <summary>
     /// While inside the semaphore trigger the car stops whenever its light is open for crossing,
-    /// and its engine sound is muted.
+    /// and while stopped its engine sound is muted.
     /// </summary>
     void OnTriggerStay(Collider other)
     {
@@ -114,7 +113,7 @@ public class LoopCars : MonoBehaviour
             // The stop position is captured here, and StopCar uses it to ease 8.5 units further
             // on.
             pos = transform.position;
-            audioSource.enabled = false;
+            if (!canRide) audioSource.enabled = false;
         }
 
         if (other.CompareTag("CrossWalk"))

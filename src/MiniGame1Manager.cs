@@ -209,6 +209,8 @@ public class MiniGame1Manager : MiniGameManagerBase
 
     void CrossIa() 
     {
+        if(GameEnded) return;
+
         // Guards the destination list once the IA has used every target.
         if(IaIndex >= localToDestination_IA.Count) return;
         

@@ -64,9 +64,10 @@ public class SemaphoreController : MonoBehaviour
         for (var i = 0; i < 6; i++)
         {
             rendererGreen = greenLights[i].GetComponent<Renderer>();
-            currentMaterialGreen = rendererGreen.materials;
+            // The shared array, as each materials read would make new material copies.
+            currentMaterialGreen = rendererGreen.sharedMaterials;
             rendererRed = redLights[i].GetComponent<Renderer>();
-            currentMaterialRed = rendererRed.materials;
+            currentMaterialRed = rendererRed.sharedMaterials;
 
             // Caps runs of one colour: two greens in a row force the next light red, and two reds
             // force it green. A set that returns early leaves both counters as they were.

@@ -80,6 +80,7 @@ namespace UnityEngine
         }
         public Material sharedMaterial { get => material; set => material = value; }
         public Material[] materials { get => materialsValue; set => materialsValue = value ?? new Material[0]; }
+        public Material[] sharedMaterials { get => materials; set => materials = value; }
         public Bounds bounds => new Bounds(transform.position, transform.lossyScale);
     }
 

@@ -14,14 +14,14 @@ namespace Game.Tests
     public class MiniGame1Tests
     {
         private static MiniGame1Manager Manager => (MiniGame1Manager)MiniGameManagerBase.Instance;
-        private const int SeedRedThenRace = 1, SeedOpponentRunsARed = 2, SeedTie = 4;
+        private const int SeedRedThenRace = 11, SeedOpponentRunsARed = 2, SeedTie = 4;
 
         /// <summary>
         /// A character made, Play, through the board's tutorial to the first roll, whose piece is
         /// placed on the first minigame slot with the draw forced to minigame 1; then through its
         /// tutorial and countdown to the start of the round.
         /// </summary>
-        private static GameHost ToRound(int seed = 1)
+        private static GameHost ToRound(int seed = SeedRedThenRace)
         {
             var host = Play.ToFirstTurn(seed);
             host.Run("click rollDiceButton");
