@@ -207,6 +207,11 @@ public class NpcsCharacterCreator : MonoBehaviour
 
     public void FootSelection(int index)
     {
+        foreach (var t in foot)
+        {
+            t.SetActive(false);
+        }
+
         foot[index].SetActive(true);
     }
 

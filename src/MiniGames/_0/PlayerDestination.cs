@@ -136,7 +136,11 @@ namespace MiniGames._0
         public void SetPosition(Vector3 localDestination)
         {
             navMeshAgent.SetDestination(localDestination);
-            MiniGameManagerBase.Instance.playerAnimationsManager.SetAnimation("Walk", true);
+            // From speed 10 up Update plays "Correndo" instead.
+            if (navMeshAgent.speed < 10)
+            {
+                MiniGameManagerBase.Instance.playerAnimationsManager.SetAnimation("Walk", true);
+            }
             // Re-arms the RunDestination trigger, so each new destination can advance PlayerIndex
             // once.
             triggerOnce = false;

@@ -103,11 +103,13 @@ namespace MiniGames._2
 
             canClick = false;
             playerDestination.ClearList();
+            StartCoroutine(Move(crossSlot, false, controller));
             // The computer picks at the same moment as the player, from the computer's own strip
-            // index.
+            // index, until it has crossed every strip.
+            if (((Minigame2Manager)MiniGameManagerBase.Instance).IAStripIndex >= ((Minigame2Manager)MiniGameManagerBase.Instance).stripControllers.Count)
+                return;
             StreetCrossSlot street = ((Minigame2Manager)MiniGameManagerBase.Instance).ChooseStreetIa();
             StreetCrossController iaStrip = ((Minigame2Manager)MiniGameManagerBase.Instance).GetStrip(street);
-            StartCoroutine(Move(crossSlot, false, controller));
             StartCoroutine(GoIa(street, iaStrip));
         }
         IEnumerator GoIa(StreetCrossSlot street, StreetCrossController iaStrip)

@@ -159,6 +159,7 @@ namespace MiniGames._0.UI
             animationTimer.Stop();
             alert.SetActive(false);
             timerAudio.clip = audioInitial;
+            timerAudio.loop = true;
             timerAudio.volume = 1.5f;
             timerAudio.pitch = 1f;
             countTimer = 0;
