@@ -168,6 +168,8 @@ namespace Game.Tests
             Manager3.Lifes--;
             Manager3.Lifes--;
             Assert.DoesNotContain("EndGamePopup", host.Run("wait 1") + host.Run("screen"));
+            // A fourth lost in the moment before the round closes changes nothing.
+            Manager3.Lifes--;
             Manager3.Lifes--;
             Assert.Contains("text winOrLoseText: Você Perdeu!", host.Run("wait 1") + host.Run("screen"));
 

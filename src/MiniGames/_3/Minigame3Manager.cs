@@ -114,6 +114,11 @@ namespace MiniGames._3
             get => playerlifes;
             set
             {
+                // Never below 0: the life arrays are sized from it when the next round is made.
+                if (value < 0)
+                {
+                    value = 0;
+                }
                 playerlifes = value;
                 CheckGameOver();
             }
