@@ -74,6 +74,8 @@ namespace BoardController
         float lastInstance;
         float ySpawnerPosition;
         List<GameObject> transitions = new List<GameObject>();
+        //Estradas, portais e escola instanciados, para o próximo Create os remover.
+        List<GameObject> built = new List<GameObject>();
 
         bool isSpecialSlot;
 
@@ -129,17 +131,27 @@ namespace BoardController
 
         void ResetState()
         {
-            // Clears only the slots from a previous Create. Roads, portals, houses, transitions,
-            // slotOffsetPositions and countBoardsize are not reset here.
+            // Clears the slots, roads, portals and school of a previous Create, and its numbering,
+            // transitions and camera positions. Houses and compositions belong to their spawners.
             foreach(var obj in level)
             {
                 Destroy(obj);
             }
             level.Clear(); 
 
+            foreach(var obj in built)
+            {
+                Destroy(obj);
+            }
+            built.Clear();
+            transitions.Clear();
+            slotOffsetPositions.Clear();
+            countBoardsize = 0;
+
             emptySlotsInsertded = specialSlotsInserted = 0;
 
             boardOver = false;
+            lastSlot = false;
 
             isInTransitionSlot = false;
         }
@@ -782,6 +794,7 @@ namespace BoardController
             Vector3 pos = new Vector3(position.x + SpaceToSpawn, 4.21f, -8.6f);
 
             var obj = Instantiate(school, pos, Quaternion.identity, transform);
+            built.Add(obj);
 
             obj.transform.eulerAngles = new Vector3(0, 90, 0);
 
@@ -849,13 +862,13 @@ namespace BoardController
         {
             Vector3 positionFor = new Vector3(pos.x + 3, 4.2f, 3.15f);
 
-            Instantiate(obj, positionFor , Quaternion.identity, boardParent.transform);            
+            built.Add(Instantiate(obj, positionFor , Quaternion.identity, boardParent.transform));
         }
 
         void InsertRoad(GameObject roadSlot)
         {
             position = new Vector3(positionToSpwan.position.x, positionToSpwan.position.y - 1.5f, positionToSpwan.position.z + 29f);
-            Instantiate(roadSlot , position , Quaternion.identity, roadParent.transform);
+            built.Add(Instantiate(roadSlot , position , Quaternion.identity, roadParent.transform));
 
             // Houses are spawned on every third road piece, with the counter cycling through 0, 1,
             // 2.

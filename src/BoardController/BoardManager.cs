@@ -252,13 +252,15 @@ namespace BoardController
         }
 
         /// <summary>
-        /// Reaching or passing the last slot ends the game, but the tag checks below still run on
-        /// the same index, so an index past the end would go out of range there.
+        /// Reaching or passing the last slot ends the game, and nothing of a slot runs after it.
         /// </summary>
         public void ShowBlockType(List<GameObject> board, int index)
         {
             if (index >= board.Count - 1)
+            {
                 GameEnded();
+                return;
+            }
 
             if (board[index].CompareTag("SpecialMiniGameSlot"))
             {

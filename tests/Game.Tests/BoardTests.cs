@@ -57,17 +57,28 @@ namespace Game.Tests
         public void TheGeneratedBoardShowsNumberedSlotsPortalsOnSpecialSlotsAndTheSchoolPastTheEnd()
         {
             var host = Play.ToBoard(3);
-            var slots = host.Run("objects Slots").Trim().Split('\n');
-            Assert.StartsWith("emptyFirstSlots", slots[0]);
-            Assert.StartsWith("emptyLastSlots", slots[^1]);
-            Assert.Contains("[Untagged]", slots[0]);
-            Assert.Contains("[Untagged]", slots[^1]);
-            for (int i = 0; i < slots.Length; i++)
-                Assert.EndsWith(slots[i].Contains("[Special") ? ")" : $"\"{i}\"", slots[i]);
-            var portals = host.Run("objects portal").Trim().Split('\n');
-            Assert.Equal(slots.Count(s => s.Contains("[Special")), portals.Length);
-            var school = host.Run("objects school");
-            Assert.Contains($"({(slots.Length) * 6}.00, 4.21, -8.60)", school);
+            var built = UnityEngine.Object.FindObjectOfType<BoardController.Board>();
+            void Check()
+            {
+                var slots = host.Run("objects Slots").Trim().Split('\n');
+                Assert.StartsWith("emptyFirstSlots", slots[0]);
+                Assert.StartsWith("emptyLastSlots", slots[^1]);
+                Assert.Contains("[Untagged]", slots[0]);
+                Assert.Contains("[Untagged]", slots[^1]);
+                for (int i = 0; i < slots.Length; i++)
+                    Assert.EndsWith(slots[i].Contains("[Special") ? ")" : $"\"{i}\"", slots[i]);
+                var portals = host.Run("objects portal").Trim().Split('\n');
+                Assert.Equal(slots.Count(s => s.Contains("[Special")), portals.Length);
+                var school = host.Run("objects school").Trim().Split('\n');
+                Assert.Contains($"({(slots.Length) * 6}.00, 4.21, -8.60)", Assert.Single(school));
+                // Six roads lead in, one follows each slot but the last, and eleven run past the school.
+                Assert.Equal(6 + slots.Length - 1 + 11, ((GameObject)Build.Get(built, "roadParent")).transform.childCount);
+            }
+            Check();
+            // Built again, the board takes the old one's place: numbered from 0, with its own roads, portals and school.
+            built.Create();
+            host.Run("wait 0.1");
+            Check();
         }
 
         [Fact]
@@ -225,6 +236,13 @@ namespace Game.Tests
             manager.ShowBlockType(board, Find("SpecialMiniGameSlot"));
             host.Run("wait 2.6");
             Assert.True(manager.IsInMiniGame && !manager.IsInSemaphore && manager.PlayerTurn);
+
+            // The last slot, or past it, ends the game and nothing else: the turn stays.
+            manager.IsInMiniGame = false;
+            manager.ShowBlockType(board, board.Count - 1);
+            manager.ShowBlockType(board, board.Count + 1);
+            host.Run("wait 0.6");
+            Assert.True(manager.GameOver && manager.PlayerTurn);
         }
 
         [Fact]
