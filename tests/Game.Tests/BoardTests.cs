@@ -246,6 +246,23 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ASecondManagerOrSemaphoreControllerDestroysItselfAndLeavesTheFirstInCharge()
+        {
+            BoardOnly(1);
+            var (manager, semaphore) = (Manager.Instance, BoardController.SemaphoreController.Instance);
+            for (int i = 0; i < 2; i++)
+            {
+                new GameObject("Manager").AddComponent<Manager>();
+                new GameObject("SemaphoreController").AddComponent<BoardController.SemaphoreController>();
+                Assert.Same(semaphore, BoardController.SemaphoreController.Instance);
+                EngineLoop.Frame();
+            }
+            Assert.Same(manager, Manager.Instance);
+            Assert.Same(semaphore, BoardController.SemaphoreController.Instance);
+            Assert.Single(UnityEngine.Object.FindObjectsOfType<Manager>());
+        }
+
+        [Fact]
         public void SlotsWalkPicksOneToThreeSlotsThatAreNotSpecial()
         {
             Play.Start(1);

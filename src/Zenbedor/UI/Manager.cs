@@ -73,7 +73,8 @@ namespace Zenbedor.UI
         #region Destroy
         private void OnDestroy()
         {
-            _instance = null;
+            if (_instance == this)
+                _instance = null;
             SceneLoader.Instance.OnStartLoad -= OnStartLoad;
             SceneLoader.Instance.OnEndLoad -= OnEndLoad;
             SceneLoader.Instance.OnStartUnload -= OnStartUnload;

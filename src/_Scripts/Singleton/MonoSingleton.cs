@@ -4,7 +4,7 @@ namespace _Scripts.Singleton
 {
     /// <summary>
     /// Instance is set by Awake for the first object only; OnEnable and OnDisable also set and
-    /// clear it, so it is null while the object is disabled.
+    /// clear it, so it is null while the object is disabled. A duplicate never touches it.
     /// </summary>
     public abstract class MonoSingleton<T> : MonoBehaviour where T : MonoSingleton<T>
     {
@@ -22,8 +22,6 @@ namespace _Scripts.Singleton
         {
             if (instance != null)
             {
-                // A duplicate is destroyed, but its OnDestroy still clears the static field,
-                // leaving Instance null.
                 Destroy(gameObject);
             }
             else
@@ -35,17 +33,20 @@ namespace _Scripts.Singleton
 
         private void OnDestroy()
         {
-            instance = null;
+            if (instance == this)
+                instance = null;
         }
 
         private void OnDisable()
         {
-            instance = null;
+            if (instance == this)
+                instance = null;
         }
 
         private void OnEnable()
         {
-            instance = (T)this;
+            if (instance == null)
+                instance = (T)this;
         }
 
         protected virtual void Init()
