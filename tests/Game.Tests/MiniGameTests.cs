@@ -121,6 +121,9 @@ namespace Game.Tests
             Assert.True(board.Player.activeSelf);
             Assert.Equal(slot - houses, board.SlotIndex_Player);
             Assert.InRange(board.Player.transform.position.x - board.board[slot - houses].transform.GetChild(0).GetChild(0).position.x, -0.5f, 0.5f);
+            // The minigame's screens went with its scene: the cards take the board's screen's place as before.
+            BoardController.SemaphoreController.Instance.SetCard();
+            Assert.DoesNotContain("GameUI", host.Run("screen"));
         }
 
         [Fact]

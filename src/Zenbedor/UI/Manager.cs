@@ -237,6 +237,8 @@ namespace Zenbedor.UI
         private void FindEntitiesInScene()
         {
             entities = new List<Entity>();
+            // Screens destroyed with their scene leave the stack; the order of the rest stays.
+            screensStack = new Stack<Screen>(screensStack.Where(screen => screen != null).Reverse());
 
             var actualEntities = Resources.FindObjectsOfTypeAll<Entity>().ToList();
 
@@ -248,10 +250,10 @@ namespace Zenbedor.UI
                     entity.OnShow += Screen_OnShow;
                     entity.OnHide += Screen_OnHide;
 
-                    if (entity.IsShowing)
+                    if (entity.IsShowing && !screensStack.Contains((Screen)entity))
                     {
-                        // Already active screens are pushed in search order, so the stack top
-                        // after a scan depends on that order.
+                        // Active screens not yet on the stack are pushed in search order, so the
+                        // stack top after a scan depends on that order.
                         screensStack.Push((Screen)entity);
                     }
                 }
