@@ -8,6 +8,12 @@ namespace _Scripts.Singleton
     {
         NavMeshAgent navMeshAgent;
         public AnimatorManagerBase animator;
+
+        void Awake()
+        {
+            navMeshAgent = GetComponent<NavMeshAgent>();
+        }
+
         /// <summary>
         /// The destination is used as given; the walk animation is switched on here and not
         /// switched off by this class.
