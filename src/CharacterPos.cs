@@ -57,7 +57,7 @@ public class CharacterPos : MonoBehaviour
             {
                 case 0: animatorManagerBaseIa.SetAnimation("Vitoria1", true); break;
                 case 1: animatorManagerBaseIa.SetAnimation("Vitoria2", true); break;
-                case 2: animatorManagerBaseIa.SetAnimation("Vitoria2", true); break;
+                case 2: animatorManagerBaseIa.SetAnimation("Vitoria3", true); break;
             }
 
             animatorManagerBasePlayer.SetAnimation("Derrota", true);

@@ -219,10 +219,10 @@ namespace UI
         public void ChangeTurn(bool playerTurn, bool changeFast)
         {
             playerTurnRecive = playerTurn;
-            // The sound plays on every call, including the non-fast path from WaitAnimationBack.
-            // On that path the coroutine has already played the same event just before calling
-            // this.
-            AudioEvents.ChangeTurn?.Invoke();
+            // Only the fast path plays the sound here; on the animated path WaitAnimationBack has
+            // already played it just before calling this.
+            if (changeFast)
+                AudioEvents.ChangeTurn?.Invoke();
 
             if (changeFast)
             {
