@@ -219,13 +219,11 @@ namespace UI
         public void ChangeTurn(bool playerTurn, bool changeFast)
         {
             playerTurnRecive = playerTurn;
-            // Only the fast path plays the sound here; on the animated path WaitAnimationBack has
-            // already played it just before calling this.
-            if (changeFast)
-                AudioEvents.ChangeTurn?.Invoke();
-
             if (changeFast)
             {
+                // Only the fast path plays the sound here; on the animated path WaitAnimationBack
+                // has already played it just before calling this.
+                AudioEvents.ChangeTurn?.Invoke();
                 if (playerTurnRecive)
                 {
                     playerUI.transform.localPosition = currentTurnPos.localPosition;
